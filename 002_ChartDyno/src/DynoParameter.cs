@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Nevron.Chart;
+using System.Globalization;
+using System.Threading;
+using System.Windows;
+
+namespace ChartDyno
+{
+    public class DynoParameter
+    {
+        public string FileName
+        {
+            get { return Path.GetFileName(FilePath); }
+        }
+        public string FilePath { get; }
+        public DataAnalysis DataAnalysis { get; set; }
+        public List<NLegendItemCellData> LegendCellData = new List<NLegendItemCellData>();
+        public List<SeriesParameter> SeriesInformation = new List<SeriesParameter>();
+        public bool FileValid = false;
+        private string extensionFile = "";
+
+        public DynoParameter(string path, string ext)
+        {
+            FilePath = path;
+            extensionFile = ext;
+            // FileValid is decided once, at construction, from the read result.
+            FileValid = ReadFile(FilePath, extensionFile);
+        }
+        public DynoParameter(string path, string content, Version ver, List<string> param)
+        {
+            FilePath = path;
+            // This overload does no extension check. Its result depends only on the version and
+            // content.
+            FileValid = ReadFile(content, ver, param);
+        }
+
+        private bool ReadFile(string content, Version fileVersion, List<string> param)
+        {
+            var tempCulture = Thread.CurrentThread.CurrentCulture;
+            CultureInfo ciEN = new CultureInfo("en-ID"); ;
+            CultureInfo ciMY = new CultureInfo("en-MY");
+            CultureInfo ciID = new CultureInfo("id-ID");
+            CultureInfo ciVN = new CultureInfo("vi-VN");
+            // TryParse reads with the thread's current culture, so it is switched to en-US for the
+            // parse and reset afterwards.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+
+            if (fileVersion == new Version(1, 0) || fileVersion == new Version(1, 1))
+            {
+                using (StringReader sr = new StringReader(content))
+                {
+                    int countLine = 0;
+                    List<DataAnalysis.RawFileData> rawData = new List<DataAnalysis.RawFileData>();
+                    string Line;
+                    while ((Line = sr.ReadLine()) != null)
+                    {
+                        if (!string.IsNullOrEmpty(Line))
+                        {
+                            int rpm = 0;
+                            int prox = 0;
+                            int time = 0;
+                            float afr1 = 0;
+                            float afr2 = 0;
+                            float pumppress = 0;
+                            float voltage = 0;
+                            // Commas are turned into dots so decimal values parse under the en-US
+                            // culture set above. For example, "13,5" becomes 13.5. Fields
+                            // themselves are split on ';'.
+                            string val = Line.Replace(',', '.');
+                            string[] arrayLine = val.Split(';');
+                            // Only the first seven columns are read; extra columns are ignored. A
+                            // missing column or one that fails TryParse leaves its value at 0.
+                            for (int i = 0; i < arrayLine.Length; i++)
+                            {
+                                switch (i)
+                                {
+                                    case 0:
+                                        int.TryParse(arrayLine[i], out rpm);
+                                        break;
+                                    case 1:
+                                        int.TryParse(arrayLine[i], out prox);
+                                        break;
+                                    case 2:
+                                        // In the in-memory format, column 2 is Afr2 and column 3
+                                        // is Afr1.
+                                        float.TryParse(arrayLine[i], out afr2);
+                                        break;
+                                    case 3:
+                                        float.TryParse(arrayLine[i], out afr1);
+                                        break;
+                                    case 4:
+                                        int.TryParse(arrayLine[i], out time);
+                                        break;
+                                    case 5:
+                                        float.TryParse(arrayLine[i], out pumppress);
+                                        break;
+                                    case 6:
+                                        float.TryParse(arrayLine[i], out voltage);
+                                        break;
+                                }
+                            }
+                            DataAnalysis.RawFileData data = new DataAnalysis.RawFileData()
+                            {
+                                Rpm = rpm,
+                                Prox = prox,
+                                Time = time,
+                                Afr1 = afr1,
+                                Afr2 = afr2,
+                                Index = countLine,
+                                PumpPressure = pumppress,
+                                Voltage = voltage
+                            };
+                            rawData.Add(data);
+                            // Index counts only non-empty lines, so blank lines leave no gap.
+                            countLine += 1; // Increase the count of line
+                        }
+                    }
+                    // Version 1.0 uses only param[0], and version 1.1 needs at least two entries
+                    // in param. Any other version leaves DataAnalysis unset, but the method still
+                    // returns true.
+                    if (fileVersion == new Version(1, 0))
+                    {
+                        DataAnalysis = new DataAnalysis(rawData, param[0], "");
+                        DataAnalysis.Parent = this;
+                    }
+                    if (fileVersion == new Version(1, 1))
+                    {
+                        DataAnalysis = new DataAnalysis(rawData, param[0], param[1]);
+                        DataAnalysis.Parent = this;
+                    }
+                    sr.Close();
+                }
+            }
+            
+            // The previous culture is restored only when it was one of these four. Otherwise the
+            // thread stays on en-US after this call.
+            if (tempCulture.Name == ciEN.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("en-ID");
+            if (tempCulture.Name == ciMY.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("en-MY");
+            if (tempCulture.Name == ciID.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("id-ID");
+            if (tempCulture.Name == ciVN.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("vi-VN");
+            return true;
+        }
+
+        private bool ReadFile(string filePath, string extensionFile)
+        {
+            // Retrieve the extension if any
+            string extension = Path.GetExtension(filePath);
+            if (extension == null) return false;
+            string extensionLowerCase = extension.ToLower();
+            // The comparison is exact against the lower-cased extension, so ext must be lower case
+            // and include the dot, for example ".csv".
+            if (extensionLowerCase != extensionFile) return false;
+            using (Stream sourceStream = File.OpenRead(filePath))
+            {
+                int rpm = 0, prox = 0, time = 0;
+                float afr1 = 0, afr2 = 0;
+                string line;
+                string[] val = new string[0];
+                int countLine = 0, columnCount = 0;
+                using (StreamReader sr = new StreamReader(sourceStream))
+                {
+                    line = sr.ReadLine();
+                    if (!string.IsNullOrEmpty(line))
+                        columnCount = line.Split(';').Length;
+                    while ((line = sr.ReadLine()) != null)
+                    {
+                        if (!string.IsNullOrEmpty(line))
+                            countLine += 1;
+                    }
+
+                    // Validate the number of line
+                    if (countLine < 1) return false;
+
+                    // Rewind so the rows can be read again after the counting pass. The loop below
+                    // runs at most countLine times, the number of non-empty lines after the first.
+                    sr.BaseStream.Seek(0, SeekOrigin.Begin);
+
+                    var listRawData = new List<DataAnalysis.RawFileData>();
+                    for (int i = 0; i < countLine; i++)
+                    {
+                        line = sr.ReadLine();
+                        if (!string.IsNullOrEmpty(line)) val = line.Split(';');
+                        else if (line == null) break;
+                        // A row is kept only when it has exactly as many fields as the first line.
+                        // Rows with any other field count are dropped, so Index can have gaps.
+                        if (val.Length == columnCount)
+                        {
+                            // These parses use the invariant culture and throw on a malformed
+                            // field, unlike the TryParse path for in-memory content.
+                            rpm = Int32.Parse(val[0], CultureInfo.InvariantCulture);
+                            prox = Int32.Parse(val[1], CultureInfo.InvariantCulture);
+                            // In this format, column 2 is Afr1 and column 3 is Afr2. This is the
+                            // reverse of the in-memory format.
+                            afr1 = Single.Parse(val[2], CultureInfo.InvariantCulture);
+                            afr2 = Single.Parse(val[3], CultureInfo.InvariantCulture);
+                            time = Int32.Parse(val[4], CultureInfo.InvariantCulture);
+                            DataAnalysis.RawFileData data = new DataAnalysis.RawFileData()
+                            {
+                                Rpm = rpm,
+                                Prox = prox,
+                                Time = time,
+                                Afr1 = afr1,
+                                Afr2 = afr2,
+                                Index = i,
+                            };
+                            listRawData.Add(data);
+                        }
+                    }
+                    // This path passes empty strings for both DataAnalysis parameters, and pump
+                    // pressure and voltage stay at their defaults.
+                    DataAnalysis = new DataAnalysis(listRawData,"","");
+                    DataAnalysis.Parent = this;
+                    sr.Close();
+                }
+            }
+            return true;
+        }
+    }
+}
