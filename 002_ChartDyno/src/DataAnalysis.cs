@@ -407,6 +407,51 @@ namespace ChartDyno
 
         private static readonly int pembagi_prescaler = 1000000;
 
+        /// <summary>
+        /// Roller weight (kg) and outer diameter (mm) from the box's parameter field, read as its
+        /// first two whole numbers (e.g. "140/320"). When it holds no such pair, false is returned
+        /// with the RollerInformation defaults.
+        /// </summary>
+        private static bool ExtractWeightDiameter(string param, out short weight, out short diameter)
+        {
+            RollerInformation defaults = new RollerInformation();
+            weight = (short)defaults.Weight;
+            diameter = (short)defaults.DiameterOut;
+            var numbers = System.Text.RegularExpressions.Regex.Matches(param ?? "", "[0-9]+");
+            if (numbers.Count < 2 || !short.TryParse(numbers[0].Value, out short w) || !short.TryParse(numbers[1].Value, out short d) || w == 0 || d == 0) return false;
+            weight = w;
+            diameter = d;
+            return true;
+        }
+
+        /// <summary>
+        /// The distance ratio of the motor parameters "tyre1;tyre2;rim;tyreDiameter;riderWeight;
+        /// referenceWeight": reference weight over rider weight. False, with 1, when it cannot be read.
+        /// </summary>
+        private static bool ExtractMotorParam(string motorParam, out float ratio)
+        {
+            ratio = 1;
+            string[] fields = (motorParam ?? "").Replace(',', '.').Split(';');
+            if (fields.Length < 6 ||
+                !float.TryParse(fields[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float riderWeight) ||
+                !float.TryParse(fields[5], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float referenceWeight) ||
+                riderWeight == 0) return false;
+            ratio = referenceWeight / riderWeight;
+            return true;
+        }
+
+        /// <summary>
+        /// Index of the value closest to target in an ascending list, searched from start; on a tie
+        /// the earlier index.
+        /// </summary>
+        private static void GetClosestIndexByValue(List<int> values, int start, int target, out int index)
+        {
+            index = values.BinarySearch(start, values.Count - start, target, null);
+            if (index >= 0) return;
+            index = ~index;
+            if (index == values.Count || (index > start && target - values[index - 1] <= values[index] - target)) index--;
+        }
+
         private void CalculateFile()
         {
             distanceShift = new List<float>();
@@ -920,6 +965,10 @@ namespace ChartDyno
             public float Afr2;
             public float PumpPressure;
             public float Voltage;
+            public float EVvoltage;
+            public float EVdccurrent;
+            public float EVfrequency;
+            public float EVaccurrent;
             public override string ToString()
             {
                 return string.Format("RAW : {0,4}:{1,6}:{2,5}:{3,5}:{4,5}:{5}:{6}:{7}", Index, Rpm, Prox, Afr1, Afr2, Time, PumpPressure, Voltage);

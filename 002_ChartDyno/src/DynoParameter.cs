@@ -174,15 +174,14 @@ namespace ChartDyno
                     if (countLine < 1) return false;
 
                     // Rewind so the rows can be read again after the counting pass. The loop below
-                    // runs at most countLine times, the number of non-empty lines after the first.
+                    // reads every line, the first included, and skips blank ones.
                     sr.BaseStream.Seek(0, SeekOrigin.Begin);
 
                     var listRawData = new List<DataAnalysis.RawFileData>();
-                    for (int i = 0; i < countLine; i++)
+                    for (int i = 0; (line = sr.ReadLine()) != null; i++)
                     {
-                        line = sr.ReadLine();
-                        if (!string.IsNullOrEmpty(line)) val = line.Split(';');
-                        else if (line == null) break;
+                        if (string.IsNullOrEmpty(line)) continue;
+                        val = line.Split(';');
                         // A row is kept only when it has exactly as many fields as the first line.
                         // Rows with any other field count are dropped, so Index can have gaps.
                         if (val.Length == columnCount)
@@ -216,6 +215,52 @@ namespace ChartDyno
                 }
             }
             return true;
+        }
+
+        // A run file: the signature line, "key=value" header lines, the data marker, then the
+        // rows as recorded (rpm;prox;afr2;afr1;time;pump;voltage;...).
+        private const string FileSignature = "[ChartDyno run]";
+        private const string DataMarker = "[Data]";
+
+        /// <summary>
+        /// The text of a run file holding the recorded rows and the parameters the reader needs
+        /// back (version 1.1: the box parameter and the motor parameters).
+        /// </summary>
+        public static string CreateFormatedFile(string data, string dataParameter, string motorParam, string identity, string boxVersion)
+        {
+            StringWriter sw = new StringWriter();
+            sw.WriteLine(FileSignature);
+            sw.WriteLine("Version=1.1");
+            sw.WriteLine("Parameter=" + dataParameter);
+            sw.WriteLine("MotorParam=" + motorParam);
+            sw.WriteLine("Identity=" + identity);
+            sw.WriteLine("DynoBoxVersion=" + boxVersion);
+            sw.WriteLine(DataMarker);
+            sw.Write(data);
+            return sw.ToString();
+        }
+
+        /// <summary>
+        /// Reads a file written by CreateFormatedFile; null when the file does not start with its
+        /// signature (a legacy file, for the ".csv" reader).
+        /// </summary>
+        public static DynoParameter ReadFormatedFile(string path)
+        {
+            using (StringReader sr = new StringReader(File.ReadAllText(path)))
+            {
+                if (sr.ReadLine() != FileSignature) return null;
+                Dictionary<string, string> header = new Dictionary<string, string>();
+                string line;
+                while ((line = sr.ReadLine()) != null && line != DataMarker)
+                {
+                    int separator = line.IndexOf('=');
+                    if (separator > 0) header[line.Substring(0, separator)] = line.Substring(separator + 1);
+                }
+                // Version 1.0 files carry only the box parameter, 1.1 files the motor parameters too.
+                List<string> param = new List<string> { header.TryGetValue("Parameter", out string parameter) ? parameter : "" };
+                if (header.TryGetValue("MotorParam", out string motorParam)) param.Add(motorParam);
+                return new DynoParameter(path, sr.ReadToEnd(), Version.Parse(header["Version"]), param);
+            }
         }
     }
 }
