@@ -7,26 +7,38 @@ namespace ChartDyno.Model
     public static class MovingAverageExtension
     {
         /// <summary>
-        /// Trailing moving average: each output is the mean of the input at that index and up to
-        /// window - 1 values before it, so the output has the input's length and index. A window
-        /// of 0 or 1 returns the values unchanged. An infinite or NaN input gives the same in the
-        /// outputs whose window holds it, and no further.
+        /// Centred moving average: each output is the mean of the window around the same index
+        /// (an even window takes one more value after it than before it), cut short at the ends,
+        /// so the output has the input's length and index. A window of 0 or 1 returns the values
+        /// unchanged. An infinite or NaN input gives the same in the outputs whose window holds
+        /// it, and no further.
         /// </summary>
         public static IEnumerable<float> MovingAverage2(this IEnumerable<float> source, int window)
         {
             float[] values = source.ToArray();
             if (window <= 1) return values;
-            float[] result = new float[values.Length];
-            double sum = 0;
-            int nan = 0, positive = 0, negative = 0;
-            for (int i = 0; i < values.Length; i++)
+            int n = values.Length;
+            // Running totals over the first i values: the finite sum and the non-finite counts.
+            double[] sum = new double[n + 1];
+            int[] nan = new int[n + 1], positive = new int[n + 1], negative = new int[n + 1];
+            for (int i = 0; i < n; i++)
             {
-                Count(values[i], 1, ref sum, ref nan, ref positive, ref negative);
-                if (i >= window) Count(values[i - window], -1, ref sum, ref nan, ref positive, ref negative);
-                if (nan > 0 || (positive > 0 && negative > 0)) result[i] = float.NaN;
-                else if (positive > 0) result[i] = float.PositiveInfinity;
-                else if (negative > 0) result[i] = float.NegativeInfinity;
-                else result[i] = (float)(sum / Math.Min(i + 1, window));
+                float v = values[i];
+                sum[i + 1] = sum[i] + (float.IsFinite(v) ? v : 0);
+                nan[i + 1] = nan[i] + (float.IsNaN(v) ? 1 : 0);
+                positive[i + 1] = positive[i] + (float.IsPositiveInfinity(v) ? 1 : 0);
+                negative[i + 1] = negative[i] + (float.IsNegativeInfinity(v) ? 1 : 0);
+            }
+            float[] result = new float[n];
+            for (int i = 0; i < n; i++)
+            {
+                int first = Math.Max(0, i - (window - 1) / 2);
+                int end = Math.Min(n, i + window / 2 + 1);
+                bool anyPositive = positive[end] > positive[first], anyNegative = negative[end] > negative[first];
+                if (nan[end] > nan[first] || (anyPositive && anyNegative)) result[i] = float.NaN;
+                else if (anyPositive) result[i] = float.PositiveInfinity;
+                else if (anyNegative) result[i] = float.NegativeInfinity;
+                else result[i] = (float)((sum[end] - sum[first]) / (end - first));
             }
             return result;
         }
@@ -37,14 +49,6 @@ namespace ChartDyno.Model
         public static IEnumerable<int> MovingAverage2(this IEnumerable<int> source, int window)
         {
             return source.Select(x => (float)x).MovingAverage2(window).Select(x => (int)Math.Round(x)).ToArray();
-        }
-
-        private static void Count(float value, int sign, ref double sum, ref int nan, ref int positive, ref int negative)
-        {
-            if (float.IsNaN(value)) nan += sign;
-            else if (float.IsPositiveInfinity(value)) positive += sign;
-            else if (float.IsNegativeInfinity(value)) negative += sign;
-            else sum += sign * (double)value;
         }
     }
 }
