@@ -56,7 +56,7 @@ namespace SelreZa.Tests
             for (int i = 0; i < samples; i++)
             {
                 double v = 5 + 2.5 * i * 0.01;
-                live.RawObserve.Add(new DataAnalysis.RawFileData { Rpm = (int)(600 * v), Prox = Prox(v), Time = 100 + i * 10, EVvoltage = 3215 });
+                live.RawObserve.Add(new DataAnalysis.RawFileData { Rpm = (int)(600 * v), Prox = Prox(v), Time = 100 + i * 10 });
             }
             return live;
         }

@@ -4,7 +4,7 @@ namespace ChartDyno.Model
     /// Converts a value from the unit the analysis computes it in (s, rpm, hp, Nm, m, m/s, m/s²,
     /// rpm per m/s, V) to the engineering unit chosen in an EuList.
     /// </summary>
-    public class UnitConverter
+    public static class UnitConverter
     {
         /// <summary>
         /// The engineering unit chosen for each quantity.
