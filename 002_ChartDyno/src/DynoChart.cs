@@ -162,8 +162,7 @@ namespace ChartDyno
                     newChart.Index = i;
                     newChart.Name = string.Format("Chart_{0}", i);
                     newChart.Tag = EuSettings;
-                    // The total passed here is still PlotSettings.ChartCount, not five.
-                    newChart.SetTotalChartCount(PlotSettings.ChartCount);
+                    newChart.SetTotalChartCount(5);
                     #region "Guideline"
                     xPanelGuideline.Targets.Add(newChart);
                     xPanelGuideline2.Targets.Add(newChart);

@@ -389,6 +389,7 @@ namespace Nevron.Chart
 		public NSeriesCollection Series { get; } = new NSeriesCollection();
 		public NAxisCollection Axes { get; } = new NCartesianAxisCollection();
 		public NLegend DisplayOnLegend { get; set; }
+		public NRangeSelectionCollection RangeSelections { get; } = new NRangeSelectionCollection();
 
 		public NAxis Axis(StandardAxis axis)
 		{
@@ -631,6 +632,7 @@ namespace Nevron.Chart
 		public NScaleConfigurator ScaleConfigurator { get; set; } = new NLinearScaleConfigurator();
 		public NAxisCursorCollection Cursors { get; } = new NAxisCursorCollection();
 		public NPagingView PagingView { get; } = new NPagingView();
+		public NAxisConstLineCollection ConstLines { get; } = new NAxisConstLineCollection();
 		public bool Visible { get; set; } = true;
 
 		// A range view also sets the visible (paging) range.
@@ -715,10 +717,27 @@ namespace Nevron.Chart
 			get { return m_HorizontalAxisRange; }
 			set
 			{
+				if (m_HorizontalAxisRange.Begin == value.Begin && m_HorizontalAxisRange.End == value.End)
+					return;
 				m_HorizontalAxisRange = value;
 				HorizontalAxisRangeChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
+	}
+
+	public class NRangeSelectionCollection : List<NRangeSelection>
+	{
+	}
+
+	// A line across the chart at a value of its axis.
+	public class NAxisConstLine : NChartElement
+	{
+		public double Value { get; set; }
+		public NStrokeStyle StrokeStyle { get; } = new NStrokeStyle();
+	}
+
+	public class NAxisConstLineCollection : List<NAxisConstLine>
+	{
 	}
 
 	public class NScaleTitle

@@ -152,6 +152,14 @@ namespace Nevron.Chart.Windows
 	{
 	}
 
+	public class NDataZoomTool : NTool
+	{
+	}
+
+	public class NDataPanTool : NTool
+	{
+	}
+
 	public class NToolCollection : List<NTool>
 	{
 		internal List<NTool> m_Impl
