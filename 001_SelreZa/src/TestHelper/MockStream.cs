@@ -54,7 +54,7 @@ namespace SelreZa.TestHelper
                 // unchanged.
                 if (parts.Length >= 2)
                 {
-                    string val = parts[1];
+                    string val = parts[1].Trim();
                     // The status is kept so later 4001 data frames can echo it in their sixth
                     // field.
                     status = val;
@@ -130,7 +130,7 @@ namespace SelreZa.TestHelper
                     // Simulate receiving the data
                     _dataReceived?.Invoke(this, new DataReceivedArgs { Data =  reply});
                     // Write to the actual stream
-                    base.Write(reply1, 0, reply1.Length);
+                    base.Write(reply, 0, reply.Length);
 
                 }
                 else
