@@ -677,6 +677,7 @@ namespace Nevron.Chart
 	{
 	}
 
+	// The changed events below are raised only when the value really changes.
 	public class NValueAxisMarker : NChartElement
 	{
 		private double m_Value;
@@ -715,6 +716,8 @@ namespace Nevron.Chart
 			get { return m_HorizontalAxisRange; }
 			set
 			{
+				if (m_HorizontalAxisRange.Begin == value.Begin && m_HorizontalAxisRange.End == value.End)
+					return;
 				m_HorizontalAxisRange = value;
 				HorizontalAxisRangeChanged?.Invoke(this, EventArgs.Empty);
 			}
