@@ -679,6 +679,7 @@ namespace Nevron.Chart
 	{
 	}
 
+	// The changed events below are raised only when the value really changes.
 	public class NValueAxisMarker : NChartElement
 	{
 		private double m_Value;
