@@ -45,15 +45,15 @@ namespace ChartDyno
 
         public void ShowCVTControl()
         {
-            cvtcontrol.ItemsSource = CvtRows();
+            cvtcontrol.ItemsSource = CvtRows(plotedDynoParameters);
         }
 
         /// <summary>
-        /// The selected segments of the plotted files, for the Filter report.
+        /// The selected segments of the files, for the Filter report.
         /// </summary>
-        public List<object> GearShiftRows()
+        public static List<object> GearShiftRows(IEnumerable<DynoParameter> files)
         {
-            return plotedDynoParameters.SelectMany(f => f.DataAnalysis.GearShiftDatas.Where(g => g.IsSelected).Select(g => (object)new
+            return files.SelectMany(f => f.DataAnalysis.GearShiftDatas.Where(g => g.IsSelected).Select(g => (object)new
             {
                 File = f.FileName,
                 Segment = g.Name,
@@ -65,10 +65,14 @@ namespace ChartDyno
             })).ToList();
         }
 
-        public List<object> CvtRows()
+        /// <summary>
+        /// Engine speed, speed ratio and time of the files at every 10 km/h, for the CVT panel and
+        /// report.
+        /// </summary>
+        public static List<object> CvtRows(IEnumerable<DynoParameter> files)
         {
             List<object> rows = new List<object>();
-            foreach (DynoParameter file in plotedDynoParameters)
+            foreach (DynoParameter file in files)
             {
                 DataAnalysis analysis = file.DataAnalysis;
                 for (int i = 0; i < analysis.GetAngVelRaw.Count; i++)
