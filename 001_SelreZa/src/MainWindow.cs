@@ -651,6 +651,30 @@ namespace SelreZa
                     case 15:
                         int.TryParse(x[i], out param15);
                         break;
+                    case 16:
+                        int.TryParse(x[i], out param16);
+                        break;
+                    case 17:
+                        int.TryParse(x[i], out param17);
+                        break;
+                    case 18:
+                        int.TryParse(x[i], out param18);
+                        break;
+                    case 19:
+                        int.TryParse(x[i], out param19);
+                        break;
+                    case 20:
+                        int.TryParse(x[i], out param20);
+                        break;
+                    case 21:
+                        int.TryParse(x[i], out param21);
+                        break;
+                    case 22:
+                        int.TryParse(x[i], out param22);
+                        break;
+                    case 23:
+                        int.TryParse(x[i], out param23);
+                        break;
                     default:
                         break;
                 }
