@@ -42,6 +42,7 @@ namespace SelreZa.Tests
         public void NewConnectionIsAnnouncedAndCloseEndsIt()
         {
             SerialCommHandler handler = Connect(new SerialCommMockup { PortName = "COM3" });
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => connections.Count == 1, 2000));
             Assert.Equal(new[] { "COM3" }, connections);
             Assert.True(handler.IsOpen);
             handler.Close(false);

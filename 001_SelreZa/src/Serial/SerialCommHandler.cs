@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading.Tasks;
 using ChartDynoProtocol;
 
 namespace SelreZa
@@ -42,7 +43,10 @@ namespace SelreZa
 
         /// <summary>
         /// Opens the port if it is closed and announces the connection, also when the open
-        /// failed, so the receiver checks IsOpen.
+        /// failed, so the receiver checks IsOpen. The announcement comes from another thread, after
+        /// the caller is done: MainWindow's SerialHandler setter resets its authentication to
+        /// standby after Reconnect, and its NewConnection handler then arms it through the
+        /// Dispatcher.
         /// </summary>
         public void Reconnect()
         {
@@ -52,7 +56,7 @@ namespace SelreZa
             {
                 comm.Open();
             }
-            NewConnection?.Invoke(this, comm.PortName);
+            Task.Run(() => NewConnection?.Invoke(this, comm.PortName));
         }
 
         /// <summary>
