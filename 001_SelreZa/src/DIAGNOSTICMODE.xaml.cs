@@ -820,8 +820,8 @@ namespace SelreZa
                 RPM = rpm / 1000;
                 PressureOil = oil;
                 PressureFuel = fuel/100;
-                CCABatt = rin;
-                RinBatt = cca / 100;
+                CCABatt = cca;
+                RinBatt = rin / 100;
                 ProfileBatt = profile;
                 ResultBatt = result;
                 Speed = speed;

@@ -193,7 +193,11 @@ namespace SelreZa
             // each of the other two lists.
             if (PowerPlot != null)
             {
-                // The series are emptied only by the countdown ticks in Timermundur_Tick.
+                // The lists hold the whole run so far, so the series are refilled, not appended to.
+                m_Line1.Values.Clear();
+                m_Line1.XValues.Clear();
+                m_Line2.Values.Clear();
+                m_Line2.XValues.Clear();
                 m_Line1.Values.AddRange(PowerPlot);
                 m_Line1.XValues.AddRange(RpmPlot);
                 m_Line2.Values.AddRange(TorsiPlot);
@@ -370,6 +374,8 @@ namespace SelreZa
             // can use this. Called from the UI thread, it runs at once.
             this.Dispatcher.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
+                timermundur.Stop();
+                timestop.Stop();
                 _timerStopwatch_.Stop();
                 _timerStopwatch_.Reset();
                 timerawal = 10;

@@ -63,7 +63,10 @@ namespace SelreZa
             EVvoltage_array.Clear();
             EVdccurrent_array.Clear();
             EVaccurrent_array.Clear();
-            EVdccurrent_array.Clear();
+            EVfrequency_array.Clear();
+            time_sampling_hardware_array.Clear();
+            bar_array.Clear();
+            volt_array.Clear();
 
             _hasilSpeed.Clear();
             _hasilTorsi.Clear();
@@ -101,6 +104,7 @@ namespace SelreZa
                     timerawal = 10;
                     merah1.Visibility = Visibility.Visible; merah2.Visibility = Visibility.Visible; merah3.Visibility = Visibility.Visible; merah4.Visibility = Visibility.Visible; merah5.Visibility = Visibility.Visible;
                     hijau1.Visibility = Visibility.Hidden; hijau2.Visibility = Visibility.Hidden; hijau3.Visibility = Visibility.Hidden; hijau4.Visibility = Visibility.Hidden; hijau5.Visibility = Visibility.Hidden;
+                    StartDragWindow();
                 }));
                 hitungmundurdrag_state = true;
             }
@@ -640,6 +644,10 @@ namespace SelreZa
                             LiveSamplingdata = sw.ToString();
                         }
 
+                        if (graphform == null)
+                        {
+                            graphform = new Graph_Interface(this);
+                        }
                         using (TextWriter m_fileTxt = File.CreateText(saveform.LokasiSimpan))
                         {
                             // comboboxRpm 1 labels the file "ICE" and 0 labels it "EV". Any other
@@ -664,11 +672,6 @@ namespace SelreZa
                         // it.
                         ToggleBit(status_lampu, graph_pos_after);
 
-                        if (graphform == null)
-                        {
-                            graphform = new Graph_Interface(this);
-                        }
-                        
                         if (SelreZa.Properties.Settings.Default.comboboxRpm == 1)
                         {
                            graphform.dynoplot.DynoChart.PlotSettings.RpmText = "ICE";
@@ -1094,6 +1097,9 @@ namespace SelreZa
         #endregion
         public void FixedRatioMenu()
         {
+            RatioWindow ratiowindow = new RatioWindow();
+            ratiowindow.Owner = this;
+            ratiowindow.Show();
         }
 
         private void Button_Click_8(object sender, RoutedEventArgs e)
@@ -1120,6 +1126,7 @@ namespace SelreZa
             Sampling_Button.Background = brushon;
             ToggleBit(status_lampu, start_pos_after);
             isstart = false;
+            Start_Sampling();
 
             if (Timer_Auto != null)
             {

@@ -61,6 +61,7 @@ namespace SelreZa
 
                     AngkaDigitalFuel_.Value = FuelPump;
                     AngkaDigitalOil.Value = OilPump;
+                    UpdateDragWindow();
                 }
 
                 // NEEDLE & DIGITAL NEEDLE AFR

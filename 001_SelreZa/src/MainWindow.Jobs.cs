@@ -1,0 +1,158 @@
+using System.Windows;
+using SelreZa.ApplicationSetting;
+using SelreZa.Properties;
+
+namespace SelreZa
+{
+    /// <summary>
+    /// The main window's jobs that the other partial files call: the box's start lamp and
+    /// remote, the way back from the graph window, the drag window, the settings window and the
+    /// keys.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private DragWindow dragwindow;
+        private bool remoteStartLamp;
+
+        /// <summary>
+        /// Flips one lamp bit of the box's status word and sends the word with "4008". The box
+        /// keeps it and echoes it in field 5 of every 4001 frame, which becomes status_lampu.
+        /// </summary>
+        private void ToggleBit(int status, int bitPos)
+        {
+            WriteCombination("4008;" + (status ^ (1 << bitPos)) + "\r\n");
+        }
+
+        /// <summary>
+        /// Runs on every Rpm_Timer tick. The start lamp (bit start_pos_after of the echoed
+        /// status_lampu) is switched by ToggleBit and by the box's remote. When it changes and the
+        /// run is not already in that state, the run starts or stops as with the Start and Stop
+        /// buttons. A change that ToggleBit made for a run already started or stopped does
+        /// nothing.
+        /// </summary>
+        private void State_Remote()
+        {
+            bool lamp = ((status_lampu >> start_pos_after) & 1) == 1;
+            if (lamp == remoteStartLamp)
+            {
+                return;
+            }
+            remoteStartLamp = lamp;
+            if (lamp && !startSampling)
+            {
+                Sampling_Button.Background = brushon;
+                Start_Sampling();
+            }
+            else if (!lamp && startSampling)
+            {
+                Sampling_Button.Background = brushoff;
+                Stop_Sampling();
+            }
+        }
+
+        /// <summary>
+        /// Called by the graph window once it has minimised itself. It stays shown, so the next
+        /// saved run maximises it again instead of showing it.
+        /// </summary>
+        public void GraphToGauge()
+        {
+            status_graph = 1;
+            Activate();
+        }
+
+        /// <summary>
+        /// F2: opens the graph window without saving a run, as Stop_Sampling does after a save.
+        /// </summary>
+        private void Button_Click_6(object sender, RoutedEventArgs e)
+        {
+            if (graphform == null)
+            {
+                graphform = new Graph_Interface(this);
+            }
+            if (status_graph == 0)
+            {
+                graphform.Show();
+            }
+            graphform.WindowState = WindowState.Maximized;
+            graphform.Activate();
+        }
+
+        /// <summary>
+        /// F5: clears the dashboard's readouts, needles and live curves.
+        /// </summary>
+        private void Button_Click_9(object sender, RoutedEventArgs e)
+        {
+            clearallvalue();
+        }
+
+        /// <summary>
+        /// F6 or A: the gauge settings; their OK saves them and calls SetDisplay.
+        /// </summary>
+        private void ApplicationSettingShow()
+        {
+            GaugeProperties gaugeproperties = new GaugeProperties(this);
+            gaugeproperties.Owner = this;
+            gaugeproperties.ShowDialog();
+        }
+
+        /// <summary>
+        /// P: opens the diagnostic window, the view that plots the fuel and oil pump pressures,
+        /// when its button is available (ICE mode).
+        /// </summary>
+        private void PumpButton()
+        {
+            if (Diagnostic_Button.IsEnabled && Diagnostic_Button.Visibility == Visibility.Visible)
+            {
+                Diagnostic_Button_Click(this, null);
+            }
+        }
+
+        /// <summary>
+        /// B: switches AFR 1 between the round dial and the bar gauge, the choice the gauge
+        /// settings store in comboboxAfr1, and applies it.
+        /// </summary>
+        private void OnAfr1()
+        {
+            Settings.Default.comboboxAfr1 = Settings.Default.comboboxAfr1 == 0 ? 1 : 0;
+            Settings.Default.Save();
+            SetDisplay();
+        }
+
+        /// <summary>
+        /// C: the same for AFR 2 (comboboxAfr2).
+        /// </summary>
+        private void OnAfr2()
+        {
+            Settings.Default.comboboxAfr2 = Settings.Default.comboboxAfr2 == 0 ? 1 : 0;
+            Settings.Default.Save();
+            SetDisplay();
+        }
+
+        /// <summary>
+        /// A drag run is shown and timed by the drag window: it is created once (owned by this
+        /// window, so it closes with it), given the target, reset and started. Its countdown turns
+        /// the lights green, and it calls StopDrag once the distance fed to it reaches the target.
+        /// </summary>
+        private void StartDragWindow()
+        {
+            if (dragwindow == null)
+            {
+                dragwindow = new DragWindow(this, DragTarget);
+                dragwindow.Owner = this;
+                dragwindow.Closed += (s, e) => dragwindow = null;
+            }
+            dragwindow.JarakTargetChanges(DragTarget);
+            dragwindow.Show();
+            dragwindow.Stop_Drag();
+            dragwindow.Start_Drag();
+        }
+
+        /// <summary>
+        /// Feeds the drag window with the live values on every dashboard tick in drag mode.
+        /// </summary>
+        private void UpdateDragWindow()
+        {
+            dragwindow?.SetValueDariDepan(afr, rpm, timerspeed, jarak, (float)powerLive, (float)torsiLive, battery_voltage, FuelPump, OilPump, (float)MyProperty, PowerPlot, TorsiPlot, RpmPlot, DragTarget);
+        }
+    }
+}
