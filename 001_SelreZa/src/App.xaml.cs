@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows;
 
 namespace SelreZa
@@ -20,6 +21,7 @@ namespace SelreZa
         {
             // Subscribe to the AppDomain.UnhandledException event
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+            ShowSplashScreen();
             try
             {
                 base.OnStartup(e);
@@ -51,6 +53,32 @@ namespace SelreZa
                     }
                 }
             }
+            finally
+            {
+                // The main window is up (or failed to come up): the splash screen goes.
+                splashScreen.LoadComplete();
+            }
+        }
+
+        /// <summary>
+        /// Shows the splash screen on a thread of its own, whose dispatcher runs until
+        /// LoadComplete shuts it down, and returns once it is shown.
+        /// </summary>
+        private void ShowSplashScreen()
+        {
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Thread splashThread = new Thread(() =>
+            {
+                SplashScreenWindow splashScreenWindow = new SplashScreenWindow();
+                splashScreen = splashScreenWindow;
+                splashScreenWindow.Show();
+                shown.Set();
+                System.Windows.Threading.Dispatcher.Run();
+            });
+            splashThread.SetApartmentState(ApartmentState.STA);
+            splashThread.IsBackground = true;
+            splashThread.Start();
+            shown.WaitOne();
         }
 
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)

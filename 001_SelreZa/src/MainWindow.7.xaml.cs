@@ -1,7 +1,6 @@
 using ApplicationUpdater;
 using ChartDyno;
 using ChartDyno.Model;
-using SelreZa.comport; // AFR SERIAL
 using Nevron.Chart;
 using Nevron.Chart.Wpf;
 using Newtonsoft.Json;

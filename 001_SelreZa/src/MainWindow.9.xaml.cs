@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Application_Updater;
 
-using ChartDyno.DataAnalysis;
+using static ChartDyno.DataAnalysis;
 
 using System.Windows;
 using System.Windows.Controls;
@@ -32,6 +31,7 @@ using System.Management;
 using TreeViewFileExplorer;
 using Nevron.Chart.Wpf;
 using Color = System.Drawing.Color;
+using MethodInvoker = System.Windows.Forms.MethodInvoker;
 
 namespace SelreZa
 {

@@ -582,6 +582,10 @@ namespace Nevron.Chart
 		public float SweepAngle { get; set; }
 	}
 
+	public class NLinearGaugePanel : NGaugePanel
+	{
+	}
+
 	#endregion
 
 	#region Axes and scales
