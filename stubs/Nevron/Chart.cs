@@ -389,6 +389,7 @@ namespace Nevron.Chart
 		public NSeriesCollection Series { get; } = new NSeriesCollection();
 		public NAxisCollection Axes { get; } = new NCartesianAxisCollection();
 		public NLegend DisplayOnLegend { get; set; }
+		public NRangeSelectionCollection RangeSelections { get; } = new NRangeSelectionCollection();
 
 		public NAxis Axis(StandardAxis axis)
 		{
@@ -635,6 +636,7 @@ namespace Nevron.Chart
 		public NScaleConfigurator ScaleConfigurator { get; set; } = new NLinearScaleConfigurator();
 		public NAxisCursorCollection Cursors { get; } = new NAxisCursorCollection();
 		public NPagingView PagingView { get; } = new NPagingView();
+		public NAxisConstLineCollection ConstLines { get; } = new NAxisConstLineCollection();
 		public bool Visible { get; set; } = true;
 
 		// A range view also sets the visible (paging) range.
@@ -726,6 +728,21 @@ namespace Nevron.Chart
 				HorizontalAxisRangeChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
+	}
+
+	public class NRangeSelectionCollection : List<NRangeSelection>
+	{
+	}
+
+	// A line across the chart at a value of its axis.
+	public class NAxisConstLine : NChartElement
+	{
+		public double Value { get; set; }
+		public NStrokeStyle StrokeStyle { get; } = new NStrokeStyle();
+	}
+
+	public class NAxisConstLineCollection : List<NAxisConstLine>
+	{
 	}
 
 	public class NScaleTitle
