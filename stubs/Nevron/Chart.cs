@@ -583,6 +583,10 @@ namespace Nevron.Chart
 		public float SweepAngle { get; set; }
 	}
 
+	public class NLinearGaugePanel : NGaugePanel
+	{
+	}
+
 	#endregion
 
 	#region Axes and scales
