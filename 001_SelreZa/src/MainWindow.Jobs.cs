@@ -13,6 +13,7 @@ namespace SelreZa
     {
         private DragWindow dragwindow;
         private bool remoteStartLamp;
+        private int lampStatusSent = -1;
 
         /// <summary>
         /// Flips one lamp bit of the box's status word and sends the word with "4008". The box
@@ -20,24 +21,35 @@ namespace SelreZa
         /// </summary>
         private void ToggleBit(int status, int bitPos)
         {
-            WriteCombination("4008;" + (status ^ (1 << bitPos)) + "\r\n");
+            lampStatusSent = status ^ (1 << bitPos);
+            WriteCombination("4008;" + lampStatusSent + "\r\n");
         }
 
         /// <summary>
-        /// Runs on every Rpm_Timer tick. The start lamp (bit start_pos_after of the echoed
-        /// status_lampu) is switched by ToggleBit and by the box's remote. When it changes and the
-        /// run is not already in that state, the run starts or stops as with the Start and Stop
-        /// buttons. A change that ToggleBit made for a run already started or stopped does
-        /// nothing.
+        /// Runs on every Rpm_Timer tick. The echo of the word ToggleBit sent is the program's own
+        /// change and is only taken note of. Any other change of the start lamp (bit
+        /// start_pos_after of status_lampu) while the box reports its remote (remotestatus 1) was
+        /// made by the remote: it starts or stops the run as the Start and Stop buttons do, unless
+        /// the run is already in that state.
         /// </summary>
         private void State_Remote()
         {
             bool lamp = ((status_lampu >> start_pos_after) & 1) == 1;
+            if (status_lampu == lampStatusSent)
+            {
+                lampStatusSent = -1;
+                remoteStartLamp = lamp;
+                return;
+            }
             if (lamp == remoteStartLamp)
             {
                 return;
             }
             remoteStartLamp = lamp;
+            if (remotestatus != 1)
+            {
+                return;
+            }
             if (lamp && !startSampling)
             {
                 Sampling_Button.Background = brushon;
