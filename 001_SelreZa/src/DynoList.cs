@@ -1,4 +1,4 @@
-namespace Dyno_BELMEMEX_Wpf_Version
+namespace SelreZa
 {
     /// <summary>
     /// One recorded sample as Stop_Sampling lists it before the run file is written.

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.ComponentModel;
 using pump_pressure_rev_1.class_lib.library_pump_press;
-using Dyno_BELMEMEX_Wpf_Version;
-using Dyno_BELMEMEX_Wpf_Version.FolderSave;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;

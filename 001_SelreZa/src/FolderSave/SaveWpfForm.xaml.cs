@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows;
 using Microsoft.Win32;
 
-namespace Dyno_BELMEMEX_Wpf_Version.FolderSave
+namespace SelreZa
 {
     /// <summary>
     /// The save dialog of a recorded run: a file name and a folder, which starts at the graph
