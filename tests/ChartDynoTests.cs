@@ -126,7 +126,7 @@ namespace SelreZa.Tests
         public void LegacyCsvKeepsEveryRow()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            List<string> lines = new List<string>();
+            List<string> lines = new List<string> { "RPM;PROX;AFR1;AFR2;TIME" };
             for (int i = 0; i < 60; i++)
             {
                 double v = 5 + 2.5 * i * 0.01;

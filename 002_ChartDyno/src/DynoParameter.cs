@@ -173,9 +173,11 @@ namespace ChartDyno
                     // Validate the number of line
                     if (countLine < 1) return false;
 
-                    // Rewind so the rows can be read again after the counting pass. The loop below
-                    // reads every line, the first included, and skips blank ones.
+                    // Rewind so the rows can be read again after the counting pass. As in that pass,
+                    // the first line (the column header) is skipped; the loop below reads every
+                    // line after it and skips blank ones.
                     sr.BaseStream.Seek(0, SeekOrigin.Begin);
+                    sr.ReadLine();
 
                     var listRawData = new List<DataAnalysis.RawFileData>();
                     for (int i = 0; (line = sr.ReadLine()) != null; i++)
