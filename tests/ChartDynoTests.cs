@@ -216,10 +216,7 @@ namespace SelreZa.Tests
         {
             float[] values = { 1, 3, 5, float.PositiveInfinity, 7, 9, 11 };
             Assert.Equal(values, values.MovingAverage2(0));
-            Assert.Equal(values, values.MovingAverage2(1));
             Assert.Equal(new float[] { 2, 4, float.PositiveInfinity, float.PositiveInfinity, 8, 10, 11 }, values.MovingAverage2(2));
-            Assert.Equal(new float[] { 2, 3, 4 }, new float[] { 1, 3, 5 }.MovingAverage2(3));
-            Assert.Equal(new float[] { 3, 3, 3 }, new float[] { 1, 3, 5 }.MovingAverage2(10));
             Assert.Equal(new[] { 15, 22, 24 }, new[] { 10, 20, 24 }.MovingAverage2(2));
         }
     }

@@ -18,27 +18,17 @@ namespace ChartDyno.Model
             float[] values = source.ToArray();
             if (window <= 1) return values;
             int n = values.Length;
-            // Running totals over the first i values: the finite sum and the non-finite counts.
-            double[] sum = new double[n + 1];
-            int[] nan = new int[n + 1], positive = new int[n + 1], negative = new int[n + 1];
-            for (int i = 0; i < n; i++)
-            {
-                float v = values[i];
-                sum[i + 1] = sum[i] + (float.IsFinite(v) ? v : 0);
-                nan[i + 1] = nan[i] + (float.IsNaN(v) ? 1 : 0);
-                positive[i + 1] = positive[i] + (float.IsPositiveInfinity(v) ? 1 : 0);
-                negative[i + 1] = negative[i] + (float.IsNegativeInfinity(v) ? 1 : 0);
-            }
             float[] result = new float[n];
             for (int i = 0; i < n; i++)
             {
                 int first = Math.Max(0, i - (window - 1) / 2);
                 int end = Math.Min(n, i + window / 2 + 1);
-                bool anyPositive = positive[end] > positive[first], anyNegative = negative[end] > negative[first];
-                if (nan[end] > nan[first] || (anyPositive && anyNegative)) result[i] = float.NaN;
-                else if (anyPositive) result[i] = float.PositiveInfinity;
-                else if (anyNegative) result[i] = float.NegativeInfinity;
-                else result[i] = (float)((sum[end] - sum[first]) / (end - first));
+                double sum = 0;
+                for (int k = first; k < end; k++)
+                {
+                    sum += values[k];
+                }
+                result[i] = (float)(sum / (end - first));
             }
             return result;
         }
