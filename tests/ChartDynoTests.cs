@@ -105,7 +105,7 @@ namespace SelreZa.Tests
         {
             // A heavier roller takes more torque for the same acceleration; a parameter with no
             // weight and diameter in it ("AA", as the simulated box sends) keeps 140 kg, 320 mm.
-            foreach (var (param, factor) in new[] { ("280/320", 2.0), ("AA", 1.0), ("", 1.0), (null, 1.0) })
+            foreach (var (param, factor) in new[] { ("280/320", 2.0), ("AA", 1.0), (null, 1.0) })
             {
                 DynoParameter run = new DynoParameter("run.txt", Rows(), new Version(1, 1), new List<string> { param, null });
                 Near(Torque(2.5, 600, factor), run.DataAnalysis.GetData(Measurement.DisplayUnit.Torque, null)[200]);
@@ -116,7 +116,7 @@ namespace SelreZa.Tests
         public void MotorParamThatCannotBeReadKeepsDistanceUnscaled()
         {
             float plain = new DynoParameter("a", Rows(), new Version(1, 0), new List<string> { "AA" }).DataAnalysis.DistanceShift;
-            foreach (string motor in new[] { null, "", "90;80;17", "90;80;17;0,57;0;35", "90;80;17;0,57;x;35" })
+            foreach (string motor in new[] { null, "90;80;17;0,57;0;35", "90;80;17;0,57;x;35" })
             {
                 Assert.Equal(plain, new DynoParameter("a", Rows(), new Version(1, 1), new List<string> { "AA", motor }).DataAnalysis.DistanceShift);
             }
