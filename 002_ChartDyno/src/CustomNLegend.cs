@@ -11,16 +11,14 @@ namespace ChartDyno
     }
 
     /// <summary>
-    /// The legend of one chart (ChartNumber).
+    /// The legend of one chart (ChartNumber); DynoChart places it as its position says.
     /// </summary>
     public class CustomNLegend : NLegend
     {
         public int ChartNumber;
-        public LegendPosition Position;
 
         public CustomNLegend(LegendPosition position)
         {
-            Position = position;
         }
     }
 
