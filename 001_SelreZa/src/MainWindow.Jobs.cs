@@ -144,6 +144,8 @@ namespace SelreZa
         /// A drag run is shown and timed by the drag window: it is created once (owned by this
         /// window, so it closes with it), given the target, reset and started. Its countdown turns
         /// the lights green, and it calls StopDrag once the distance fed to it reaches the target.
+        /// A drag window closed by hand is no longer fed, so its countdown and finish check stop
+        /// with it.
         /// </summary>
         private void StartDragWindow()
         {
@@ -151,7 +153,11 @@ namespace SelreZa
             {
                 dragwindow = new DragWindow(this, DragTarget);
                 dragwindow.Owner = this;
-                dragwindow.Closed += (s, e) => dragwindow = null;
+                dragwindow.Closed += (s, e) =>
+                {
+                    ((DragWindow)s).Stop_Drag();
+                    dragwindow = null;
+                };
             }
             dragwindow.JarakTargetChanges(DragTarget);
             dragwindow.Show();
