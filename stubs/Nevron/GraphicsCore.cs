@@ -98,10 +98,6 @@ namespace Nevron.GraphicsCore
 
 	public struct NRectangleF
 	{
-		public float X { get; set; }
-		public float Y { get; set; }
-		public float Width { get; set; }
-		public float Height { get; set; }
 	}
 
 	public struct NArgbColorValueF
