@@ -105,7 +105,8 @@ namespace SelreZa.Tests
             Connect(port).WriteCommand(challenge);
             Assert.Equal(2, lines.Count);
             Assert.All(lines, l => Assert.StartsWith("8001;", l));
-            Assert.False(Auth.CheckReplyString(challenge, lines[0]));
+            // As MainWindow checks it: its challenge and the first 8001 line, both without the line break.
+            Assert.False(Auth.CheckReplyString(challenge.Trim(), lines[0].Trim('\r', '\n')));
             // The simulated board keeps what it sent, then what it was sent.
             Assert.Equal(lines[0] + lines[1] + challenge, Encoding.ASCII.GetString(((MemoryStream)port.BaseStream).ToArray()));
         }
