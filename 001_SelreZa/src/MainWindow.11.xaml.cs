@@ -348,6 +348,9 @@ namespace SelreZa
 
                 Rpm_Timer.Start();
                 authTimer.Start();
+                // A new box counts as not connected until it passes authentication itself.
+                isConnectOk = false;
+                TurnoffButton();
 
 
 

@@ -91,6 +91,7 @@ namespace SelreZa
                     break;
                 case AuthenticationStatus.Start_Request_Lease_Recheck:
                     statusAuth = AuthenticationStatus.Wait_Lease_Recheck;
+                    activeStatus = false;
                     RequestActiveTime();
                     break;
                 case AuthenticationStatus.Wait_Lease:
