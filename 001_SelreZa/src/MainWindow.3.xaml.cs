@@ -343,6 +343,8 @@ namespace SelreZa
                 this.MyProperty = 50;
                 this.SetChartAxis();
                 AfrGauge();
+                // The dials are rebuilt for normal ICE mode, so SetDisplay applies the AFR choice.
+                this.dragmodestatus = false;
                 SetDisplay();
                 evbutton_pic.Source = new BitmapImage(icepowerimage);
                 icebutton_pic.Source = new BitmapImage(evpowerimage);

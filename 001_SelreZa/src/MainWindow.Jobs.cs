@@ -166,11 +166,28 @@ namespace SelreZa
         }
 
         /// <summary>
+        /// The main window's drag countdown, once a second while hitungmundurdrag_state (from
+        /// _displayTimer3_Tick), as the drag window's: timerawal is shown and counted down, and at
+        /// 0 the lights turn green and Start_Drag lets the distance and the finish check run.
+        /// </summary>
+        private void CountDownDrag()
+        {
+            labelhitungmundur.Content = timerawal;
+            if (timerawal-- == 0)
+            {
+                merah1.Visibility = Visibility.Hidden; merah2.Visibility = Visibility.Hidden; merah3.Visibility = Visibility.Hidden; merah4.Visibility = Visibility.Hidden; merah5.Visibility = Visibility.Hidden;
+                hijau1.Visibility = Visibility.Visible; hijau2.Visibility = Visibility.Visible; hijau3.Visibility = Visibility.Visible; hijau4.Visibility = Visibility.Visible; hijau5.Visibility = Visibility.Visible;
+                hitungmundurdrag_state = false;
+                Start_Drag = true;
+            }
+        }
+
+        /// <summary>
         /// Feeds the drag window with the live values on every dashboard tick in drag mode.
         /// </summary>
         private void UpdateDragWindow()
         {
-            dragwindow?.SetValueDariDepan(afr, rpm, timerspeed, jarak, (float)powerLive, (float)torsiLive, battery_voltage, FuelPump, OilPump, (float)MyProperty, PowerPlot, TorsiPlot, RpmPlot, DragTarget);
+            dragwindow?.SetValueDariDepan(afr, rpm, timerspeed, jarak, (float)powerLive, (float)torsiLive, BatteryVoltageVoltrex / 100.0, FuelPump, OilPump, (float)MyProperty, PowerPlot, TorsiPlot, RpmPlot, DragTarget);
         }
     }
 }

@@ -964,6 +964,8 @@ namespace SelreZa
             Thread.Sleep(500);
             isstop = false;
             Start_Drag = false;
+            // The drag window's own finish check stops too, so the run ends once.
+            dragwindow?.Stop_Drag();
             jarakTextbox.Text = "0";
             ToggleBit(status_lampu, start_pos_after);
             Stop_Sampling();
@@ -998,6 +1000,10 @@ namespace SelreZa
                     {
                         StopDrag();
                     }
+                }
+                if (hitungmundurdrag_state)
+                {
+                    CountDownDrag();
                 }
                 oneSec2 = 0;
             }
