@@ -50,6 +50,12 @@ namespace SelreZa.ApplicationSetting
             afr2textboxmin.Text = Properties.Settings.Default.Afr2Min;
             afr2textboxmax.Text = Properties.Settings.Default.Afr2Max;
 
+            // Auto-record: on/off, RPM (index 1) or speed (index 0), and its two limits.
+            autorecordcheckbox.IsChecked = Properties.Settings.Default.isAutoRecord;
+            comboboxspeedrpm.SelectedIndex = Properties.Settings.Default.Status_SpeedorRpm ? 1 : 0;
+            lowerlimittextbox.Text = Properties.Settings.Default.DashboardLowerLimit;
+            upperlimittextbox.Text = Properties.Settings.Default.DashBoardUpperLimit;
+
             // Setting SelectedIndex raises SelectionChanged, which copies the stored index into
             // combobox1 and combobox2, so a save without touching the combo boxes writes back the
             // loaded mode.
@@ -126,8 +132,19 @@ namespace SelreZa.ApplicationSetting
                 Properties.Settings.Default.comboboxAfr1 = combobox1;
                 Properties.Settings.Default.comboboxAfr2 = combobox2;
 
+                Properties.Settings.Default.isAutoRecord = autorecordcheckbox.IsChecked == true;
+                Properties.Settings.Default.Status_SpeedorRpm = comboboxspeedrpm.SelectedIndex == 1;
+                Properties.Settings.Default.DashboardLowerLimit = lowerlimittextbox.Text;
+                Properties.Settings.Default.DashBoardUpperLimit = upperlimittextbox.Text;
+
                 // All settings are persisted here, before the main window is refreshed below.
                 Properties.Settings.Default.Save();
+                formmain.SetActiveAutoRecord();
+                // The box's rpm filter is sent only when a value is typed in.
+                if (!string.IsNullOrWhiteSpace(filterrpmtextbox.Text))
+                {
+                    formmain.SetFilterRpm(int.Parse(filterrpmtextbox.Text));
+                }
 
                 if (Properties.Settings.Default.comboboxRpm == 0)
                 {
