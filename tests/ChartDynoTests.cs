@@ -49,14 +49,14 @@ namespace SelreZa.Tests
             return sw.ToString();
         }
 
-        private static DataAnalysis Live(string parameter, int samples, List<DataAnalysis.CalculatedData> events = null)
+        private static DataAnalysis Live(string parameter, int samples, List<DataAnalysis.CalculatedData> events = null, int step = 10)
         {
             DataAnalysis live = new DataAnalysis(true, parameter, "90;80;17;0,5758;70;70");
             if (events != null) live.NewDataAvailable += (s, e) => events.Add(e);
             for (int i = 0; i < samples; i++)
             {
                 double v = 5 + 2.5 * i * 0.01;
-                live.RawObserve.Add(new DataAnalysis.RawFileData { Rpm = (int)(600 * v), Prox = Prox(v), Time = 100 + i * 10 });
+                live.RawObserve.Add(new DataAnalysis.RawFileData { Rpm = (int)(600 * v), Prox = Prox(v), Time = 100 + i * step });
             }
             return live;
         }
@@ -148,7 +148,7 @@ namespace SelreZa.Tests
         public void LiveRunRaisesPowerAndTorque()
         {
             List<DataAnalysis.CalculatedData> events = new List<DataAnalysis.CalculatedData>();
-            Live("AA", 200, events);
+            DataAnalysis live = Live("AA", 200, events);
 
             Assert.Equal(200, events.Count);
             DataAnalysis.CalculatedData last = events[199];
@@ -156,6 +156,31 @@ namespace SelreZa.Tests
             Near(0.74 * Torque(2.5, 600), last.Torque);
             Assert.InRange(last.Power, last.Torque * 600 * (5 + 2.5 * 1.6) / 5252, last.Torque * 600 * (5 + 2.5 * 2) / 5252);
             Assert.True(last.Distance > 0);
+
+            // Points already shown keep their values as later readings come in.
+            Assert.Equal(Live("AA", 100).GetDataLive(Measurement.DisplayUnit.Nm).Take(90), live.GetDataLive(Measurement.DisplayUnit.Nm).Take(90));
+
+            // Readings more than 50 ms apart give no acceleration span: no NaN reaches the dials.
+            events.Clear();
+            Live("AA", 50, events, 60);
+            Assert.All(events, e => Assert.False(float.IsNaN(e.Power) || float.IsNaN(e.Torque)));
+        }
+
+        [Fact]
+        public void ShortRecordOrRepeatedLastTimeStillReads()
+        {
+            // Three rows, shorter than the 50 ms span acceleration needs.
+            DataAnalysis shortRun = new DynoParameter("a", Rows(samples: 3), new Version(1, 0), new List<string> { "AA" }).DataAnalysis;
+            Assert.Equal(0, shortRun.TimeShift);
+            Assert.Equal(3, shortRun.GetData(Measurement.DisplayUnit.Torque, null).Count);
+
+            // The last row twice: no log interval, so nothing is calculated and no segment plots.
+            string rows = Rows(samples: 2);
+            rows += rows.TrimEnd().Split('\n').Last();
+            DataAnalysis repeated = new DynoParameter("a", rows, new Version(1, 0), new List<string> { "AA" }).DataAnalysis;
+            List<float> power = repeated.GetData(Measurement.DisplayUnit.Power, null);
+            Assert.Equal(3, power.Count);
+            Assert.All(power, x => Assert.True(float.IsNaN(x)));
         }
 
         [Fact]

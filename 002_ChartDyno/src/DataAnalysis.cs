@@ -25,7 +25,7 @@ namespace ChartDyno
             NewDataAvailable?.Invoke(this, ev);
         }
 
-        public ObservableCollection<GearShiftData> GearShiftDatas { get; set; }
+        public ObservableCollection<GearShiftData> GearShiftDatas { get; set; } = new ObservableCollection<GearShiftData>();
 
         public ObservableCollection<CvtAnalysisDatas> CvtAnalysisDatas { get; set; }
 
@@ -47,6 +47,9 @@ namespace ChartDyno
 
         public int SmoothValue = 0;
         private int dataInterval;
+        // Live power and torque as calculated, before smoothing.
+        private List<float> livePower = new List<float>();
+        private List<float> liveTorque = new List<float>();
         public string MotorParam;
 
         private RollerInformation rollerInformation = new RollerInformation();
@@ -245,10 +248,10 @@ namespace ChartDyno
                 {
                     count = count + 1;
                     int dropRpm = 0;
-                    // Drop rpm is recorded only for gears between the first and last rising index;
-                    // it is the fall from the previous gear's end rpm to this gear's start, stored
-                    // on the previous entry.
-                    if (i >  0 && i < awgList.risingIndex.Count -1)
+                    // Drop rpm is recorded only once an earlier gear was accepted and before the last
+                    // rising index; it is the fall from the previous gear's end rpm to this gear's
+                    // start, stored on the previous entry.
+                    if (count > 1 && i < awgList.risingIndex.Count -1)
                     {
                         dropRpm = RpmAkhir - measRpmInput[newPrevIndex];
                         collectedGear[collectedGear.Count - 1].DropRpm = dropRpm;
@@ -281,6 +284,8 @@ namespace ChartDyno
             RawObserve?.Clear();
             RawFileDatas?.Clear();
             ProcessFileDatas?.Clear();
+            livePower.Clear();
+            liveTorque.Clear();
         }
 
         private void RawObserve_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -318,10 +323,11 @@ namespace ChartDyno
                     if (dataInterval > 0)
                     {
                         // Number of samples spanning about 50 ms at the current log interval, e.g.
-                        // 5 at 10 ms.
+                        // 5 at 10 ms. Readings over 50 ms apart make this 0 and, as for a file,
+                        // keep their zero values.
                         int interval = 50 / dataInterval;
 
-                        if (ProcessFileDatas.Count > interval)
+                        if (interval > 0 && ProcessFileDatas.Count > interval)
                         {
                             var timeDiff = ((float)RawObserve[i].Time - RawObserve[i - interval].Time) / 1000f;
                             //Calculate Distance Between 2 points/interval
@@ -351,9 +357,11 @@ namespace ChartDyno
                         }
                     }
 
-                    // The whole power and torque series is re-smoothed on every new reading, and
-                    // negative power is clamped to zero.
-                    var pwrMa = ProcessFileDatas.Select(x => x.Power).MovingAverage2(2).ToArray();
+                    // The whole power and torque series is smoothed again from the calculated values
+                    // on every new reading, and negative power is clamped to zero.
+                    livePower.Add(ProcessFileDatas[i].Power);
+                    liveTorque.Add(ProcessFileDatas[i].Torque);
+                    var pwrMa = livePower.MovingAverage2(2).ToArray();
                     pwrMa = pwrMa.MovingAverage2(2).ToArray();
                     for (int ii = 0; ii < ProcessFileDatas.Count; ii++)
                     {
@@ -361,7 +369,7 @@ namespace ChartDyno
                         if (ProcessFileDatas[ii].Power < 0)
                             ProcessFileDatas[ii].Power = 0;
                     }
-                    var trqMa = ProcessFileDatas.Select(x => x.Torque).MovingAverage2(2).ToArray();
+                    var trqMa = liveTorque.MovingAverage2(2).ToArray();
                     trqMa = trqMa.MovingAverage2(2).ToArray();
                     for (int ii = 0; ii < ProcessFileDatas.Count; ii++)
                     {
@@ -523,9 +531,9 @@ namespace ChartDyno
             }
 
             // The second-to-last sample is used as the total distance; this needs at least two
-            // samples.
+            // samples. A record no longer than chopIndex has no shift time and keeps 0.
             DistanceShift = ProcessFileDatas[RawFileDatas.Count - 2].Distance;
-            TimeShift = timeShift.Max();
+            TimeShift = timeShift.DefaultIfEmpty().Max();
 
             // Sampling 0 - speed max
             var speedMaxvalue =
@@ -779,12 +787,14 @@ namespace ChartDyno
                 {
                     // A timestamp step that breaks a run longer than 1% of the record is treated
                     // as a glitch: the sample is forced back onto the established step, so a run
-                    // of 10 ms steps stays 10 ms even if one sample arrives late.
+                    // of 10 ms steps stays 10 ms even if one sample arrives late. A shorter run
+                    // ends there, and the new step's run is counted from zero.
                     if (counter > RawFileDatas.Count / 100)
                     {
                         RawFileDatas[i].Time = RawFileDatas[i - 1].Time + find;
                         a = find;
                     }
+                    else counter = 0;
                 }
                 find = a;
             }

@@ -60,11 +60,11 @@ namespace ChartDyno
                 // Create custom controller class
                 for (int i = 0; i < PlotSettings.ChartCount; i++)
                 {
-                    // Chart objects are reused across rebuilds rather than recreated: new ones are
-                    // appended only while the list is shorter than ChartCount, otherwise the
+                    // Chart objects are reused across rebuilds rather than recreated: a new one is
+                    // appended only when the list has no chart at index i yet, otherwise the
                     // existing chart at index i is reset to normal colours. When ChartCount
                     // shrinks, surplus charts stay in the list but are not added to Panels.
-                    if (customChartsList.Count < PlotSettings.ChartCount)
+                    if (customChartsList.Count <= i)
                         customChartsList.Add(new CustomChart(
                             PlotSettings.AxisColor,
                             PlotSettings.AxisColor,

@@ -134,8 +134,8 @@ namespace ChartDyno
                 }
             }
             
-            // The previous culture is restored only when it was one of these four. Otherwise the
-            // thread stays on en-US after this call.
+            // The previous culture is restored; these four are set afresh by name.
+            Thread.CurrentThread.CurrentCulture = tempCulture;
             if (tempCulture.Name == ciEN.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("en-ID");
             if (tempCulture.Name == ciMY.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("en-MY");
             if (tempCulture.Name == ciID.Name) Thread.CurrentThread.CurrentCulture = new CultureInfo("id-ID");
