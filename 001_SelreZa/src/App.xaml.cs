@@ -45,11 +45,13 @@ namespace SelreZa
                     try
                     {
                         File.Delete(filename);
-                        // Shutdown is requested only after the delete succeeds.
                         App.Current.Dispatcher.InvokeShutdown();
                     }
                     catch (Exception)
                     {
+                        // The file could not be deleted: the application still closes, as the
+                        // message says, rather than linger with no window.
+                        App.Current.Dispatcher.InvokeShutdown();
                     }
                 }
             }

@@ -225,7 +225,11 @@ namespace SelreZa
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            return;
+            // Closing from the title bar stops the refresh timer too, as OK and Cancel do.
+            if (_displayTimer2 != null)
+            {
+                _displayTimer2.Stop();
+            }
         }
 
         private void Window_StateChanged(object sender, EventArgs e)

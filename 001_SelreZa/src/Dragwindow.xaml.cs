@@ -797,8 +797,8 @@ namespace SelreZa
             // Same units as Speed, since the speed needle value is not scaled.
             pRadialAxis1.Range = new NRange1DD(0, 180);
             NStandardScaleConfigurator pScaleConfigurator1 = pRadialAxis1.ScaleConfigurator as NStandardScaleConfigurator;
-            // The same 12–16 section is passed here, so it marks 12–16 on this 0–180 scale.
-            ConfigureScaleGaugeBaru(pScaleConfigurator1, new NRange1DD(12, 16));
+            // The red section is the top quarter of this 0–180 scale, as 12–16 is on the RPM gauge.
+            ConfigureScaleGaugeBaru(pScaleConfigurator1, new NRange1DD(135, 180));
             GaugeSpeed.BeginAngle = 135;
             GaugeSpeed.SweepAngle = 270;
 

@@ -52,7 +52,7 @@ namespace SelreZa
       labelvolt.TextStyle.FillStyle = new NColorFillStyle(System.Drawing.Color.White);
       labelvolt.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
       labelvolt.BoundsMode = BoundsMode.Fit;
-      labelvolt.UseAutomaticSize = true;
+      labelvolt.UseAutomaticSize = false;
 
       // Percentages here are relative to the parent display, and 50% horizontally puts the
       // caption's anchor at the middle of the readout.

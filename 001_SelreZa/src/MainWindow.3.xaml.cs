@@ -395,9 +395,9 @@ namespace SelreZa
         private void DragActive()
         {
 
-            // Every parse failure (an empty or non-numeric setting) is swallowed. Fields assigned
-            // before the failing line keep their new values, and the rest keep whatever they held
-            // before, so motorParam and DragTarget can mix old and new settings.
+            // A parse failure (an empty or non-numeric setting) is shown in a message. Fields
+            // assigned before the failing line keep their new values, and the rest keep whatever
+            // they held before, so motorParam and DragTarget can mix old and new settings.
             try
             {
                 tinggiban1 = int.Parse(SelreZa.Properties.Settings.Default.SizeBan1);
@@ -423,6 +423,7 @@ namespace SelreZa
             }
             catch (Exception)
             {
+                MessageBox.Show("The drag mode settings (tyre size, rim diameter, length target, weight) must be numbers.", "Drag Mode", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
         /// <summary>

@@ -138,10 +138,13 @@ namespace SelreZa
                 // adapters by substring.
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\cimv2",
     "SELECT * FROM Win32_PnPEntity WHERE Description = \"USB-SERIAL CH340\" OR Description like \"%Silicon Labs%\"");
+                // The searcher of the previous query is disposed as this one replaces it.
+                cap?.Dispose();
                 cap = searcher;
+                using ManagementObjectCollection devices = searcher.Get();
                 // Every matching device overwrites _PORT and SerialHandler, so with several
                 // adapters plugged in the last one enumerated wins.
-                foreach (ManagementObject r in searcher.Get())
+                foreach (ManagementObject r in devices)
                 {
                     IsUsbCable = true;
                     // A found cable stops the timer started by AutoConnectWifiTick, so the two

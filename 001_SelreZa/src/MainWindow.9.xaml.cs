@@ -406,7 +406,7 @@ namespace SelreZa
                 NStandardScaleConfigurator scaleMph = rightAxis.ScaleConfigurator as NStandardScaleConfigurator;
                 ConfigureScalePower(scaleMph, new NRange1DD(45, 50));
 
-                rightRadialGaugePanel.Indicators.Add(CreateRangeIndicatorPower(40));
+                rightRadialGaugePanel.Indicators.Add(CreateRangeIndicatorPower(45));
 
                 // Create a range indicator using a needle value indicator
                 // and change its appearance and position

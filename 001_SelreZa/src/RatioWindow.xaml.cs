@@ -29,6 +29,8 @@ namespace SelreZa
             {
                 _displayTimer = new timer { Interval = 500 }; _displayTimer.Tick += NOnTick;
                 _displayTimer.Start();
+                // Closing the window disposes the timer, so it stops drawing onto the window.
+                Closed += (s, e) => _displayTimer.Dispose();
             }
 
         }
