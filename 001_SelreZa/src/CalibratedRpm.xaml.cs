@@ -172,13 +172,12 @@ namespace SelreZa
         private void okbutton_Click(object sender, RoutedEventArgs e)
         {
             // TryParse reads the text with the current culture's number format. Text that does not
-            // parse saves nothing and leaves the window open.
-            if (textboxTarget.Text != null && double.TryParse(textboxTarget.Text, out var target))
+            // parse, or no raw speed yet, saves nothing and leaves the window open.
+            if (textboxTarget.Text != null && double.TryParse(textboxTarget.Text, out var target) && _rpmkali != 0)
             {
                 // The factor is taken against the uncorrected speed, so a new factor replaces the
                 // old one rather than multiplying onto it. Example: target 1000 against a raw
-                // 954.92 gives about 1.0472. With a raw speed of 0, the double division gives
-                // infinity or NaN, and that value is saved.
+                // 954.92 gives about 1.0472.
                 var koef = target / _rpmkali;
                 Settings.Default.TargetRpm = textboxTarget.Text;
             

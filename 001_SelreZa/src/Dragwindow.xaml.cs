@@ -137,8 +137,8 @@ namespace SelreZa
         private void Timestop_Tick(object sender, EventArgs e)
         {
             // Polled every 200 ms once the lights go green. IsFinishDrag makes the finish steps
-            // run once per run. It is cleared only by Start_Drag, so a run begun with key S after
-            // a finish is never ended here.
+            // run once per run. It is cleared by Start_Drag and by key S, so each new run is
+            // ended here.
             if (Distance >= DragTarget)
             {
                 if (!IsFinishDrag)
@@ -204,7 +204,7 @@ namespace SelreZa
                 m_Line2.XValues.AddRange(RpmPlot);
             }
             
-            Task.Factory.StartNew(() =>
+            Dispatcher.BeginInvoke(new Action(() =>
             {
                 if(nChartControl2 != null)
                 {
@@ -213,7 +213,7 @@ namespace SelreZa
 
                 nChartControl1.Refresh();
                 nChartControl3.Refresh();
-            });
+            }));
         }
 
         public double MyProperty
@@ -241,7 +241,7 @@ namespace SelreZa
 
         private void SetChartAxis()
         {
-            // The power axis (PrimaryY) and axis2 (PrimaryX) get the same range, peak plus 5.
+            // The power axis (PrimaryY) and axis2 (SecondaryY) get the same range, peak plus 5.
             // Example: 0 to 67.4 for a 62.4 peak.
             axis1.View = new NRangeAxisView(new NRange1DD(0, maximumvalueLive + 5), true, true);
             axis2.View = new NRangeAxisView(new NRange1DD(0, maximumvalueLive + 5), true, true);
@@ -332,10 +332,11 @@ namespace SelreZa
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key S starts the countdown only. Unlike Start_Drag, it does not clear IsFinishDrag
-            // or the distance display.
+            // Key S starts the countdown and clears IsFinishDrag. Unlike Start_Drag, it does not
+            // clear the distance display.
             if (e.Key == Key.S)
             {
+                IsFinishDrag = false;
                 this.Dispatcher.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                 {
                     timermundur.Start();
@@ -431,17 +432,17 @@ namespace SelreZa
 
             NStyleSheet.CreatePredefinedStyleSheet(PredefinedStyleSheet.Dark); // Predefined Dark stylesheet
 
-            // This SecondaryY range is replaced by 0–16000 when axis3's view is set below.
+            // This SecondaryY range is replaced by SetChartAxis, as axis2's view.
             chart.Axis(StandardAxis.SecondaryY).View = new NRangeAxisView(new NRange1DD(0, 100), true, true);
 
             chart.Axis(StandardAxis.SecondaryY).Visible = false;
             axis1 = chart.Axis(StandardAxis.PrimaryY);
-            // axis2 is the chart's PrimaryX axis. It is titled for torque, docked at the right,
+            // axis2 is the chart's SecondaryY axis. It is titled for torque, docked at the right,
             // and SetChartAxis sets its range together with the power axis.
-            axis2 = chart.Axis(StandardAxis.PrimaryX);
+            axis2 = chart.Axis(StandardAxis.SecondaryY);
             axis2.Visible = true;
 
-            axis3 = chart.Axis(StandardAxis.SecondaryY);
+            axis3 = chart.Axis(StandardAxis.PrimaryX);
             axis3.Visible = true;            
            
 
@@ -505,9 +506,9 @@ namespace SelreZa
             m_Line2.BorderStyle.Color = yellow;
             m_Line2.UseXValues = true;
             this.chart.Series.Add(m_Line2);
-            // Torque is taken off PrimaryY and drawn against PrimaryX, the axis titled for torque.
+            // Torque is taken off PrimaryY and drawn against SecondaryY, the axis titled for torque.
             m_Line2.DisplayOnAxis(StandardAxis.PrimaryY, false);
-            m_Line2.DisplayOnAxis(StandardAxis.PrimaryX, true);
+            m_Line2.DisplayOnAxis(StandardAxis.SecondaryY, true);
 
             m_Line3 = CreateLineSeries();
             m_Line3.BorderStyle.Color = white;

@@ -194,6 +194,9 @@ namespace SelreZa
             // spread over it, about 11.25 degrees per unit.
             gaugetorque.BeginAngle = -180;
             gaugetorque.SweepAngle = 180;
+
+            // The dial shows with the other gauges.
+            nChartControl1.Panels.Add(gaugetorque);
         }
 
         /// <summary>
@@ -301,6 +304,7 @@ namespace SelreZa
             numTorque.Size = new NSizeL(new NLength(32, NRelativeUnit.ParentPercentage),
                                      new NLength(34, NRelativeUnit.ParentPercentage));
             numTorque.ContentAlignment = ContentAlignment.MiddleCenter;
+            nChartControl1.Panels.Add(numTorque);
 
             // Each factory returns a new panel with its own style objects, so changing one
             // readout's style leaves the others as they are.

@@ -439,10 +439,9 @@ namespace SelreZa
                 if(SelreZa.Properties.Settings.Default.Status_SpeedorRpm == true)
                 {
                     // The limits are parsed again on every tick, so edits to the settings apply at
-                    // once. A non-numeric limit makes int.Parse throw out of the Tick handler on
-                    // every tick.
-                    int lowerValue = int.Parse(SelreZa.Properties.Settings.Default.DashboardLowerLimit);
-                    int upperValue = int.Parse(SelreZa.Properties.Settings.Default.DashBoardUpperLimit);
+                    // once. While a limit is not a number, the tick does nothing.
+                    if (!int.TryParse(SelreZa.Properties.Settings.Default.DashboardLowerLimit, out int lowerValue) ||
+                        !int.TryParse(SelreZa.Properties.Settings.Default.DashBoardUpperLimit, out int upperValue)) return;
                     // The comparison is strict, so a reading exactly equal to lowerValue neither
                     // arms nor starts recording. Only this rpm branch sets bolehRecord.
                     if (rpm <lowerValue)
@@ -479,8 +478,8 @@ namespace SelreZa
                 }
                 else if(SelreZa.Properties.Settings.Default.Status_SpeedorRpm == false)
                 {
-                    int lowerValue = int.Parse(SelreZa.Properties.Settings.Default.DashboardLowerLimit);
-                    int upperValue = int.Parse(SelreZa.Properties.Settings.Default.DashBoardUpperLimit);
+                    if (!int.TryParse(SelreZa.Properties.Settings.Default.DashboardLowerLimit, out int lowerValue) ||
+                        !int.TryParse(SelreZa.Properties.Settings.Default.DashBoardUpperLimit, out int upperValue)) return;
 
                     // Unlike the rpm branch, this branch arms without setting bolehRecord.
                     if (timerspeed < lowerValue)

@@ -51,13 +51,15 @@ namespace SelreZa
 		void refreshinit(double power, double torsi, double rpm)
 		{
 
-			// Once listVoltage exceeds 100 entries, each call drops the oldest sample of the first
-			// two lines. Call it once per new sample to keep their length steady. m_Line3 is not
-			// trimmed here.
+			// Once listVoltage exceeds 100 entries, each call drops the oldest sample (value and
+			// rpm) of the first two lines. Call it once per new sample to keep their length steady.
+			// m_Line3 is not trimmed here.
 			if (listVoltage.Count > 100)
 			{
 				m_Line1.Values.RemoveAt(0);
+				m_Line1.XValues.RemoveAt(0);
 				m_Line2.Values.RemoveAt(0);
+				m_Line2.XValues.RemoveAt(0);
 			}
 		}
 
@@ -311,10 +313,15 @@ namespace SelreZa
 			_mPointYlabel.FillStyles.Clear();
 			try
 			{
-				// The depth-axis cursor value is rounded and used as a sample index into each
-				// line, so cursor units must match sample positions. An index outside the data
-				// throws, the empty catch swallows it, and the markers stay cleared for that move.
-				object xValue = m_Line1.Values[(int)Math.Round(cursor.Value)];
+				// The depth-axis cursor value is an rpm; the sample shown is the one whose rpm (its
+				// X value) is closest to it. With no samples the lookup throws, the empty catch
+				// swallows it, and the markers stay cleared for that move.
+				int index = 0;
+				for (int i = 1; i < m_Line1.XValues.Count; i++)
+				{
+					if (Math.Abs(Convert.ToDouble(m_Line1.XValues[i]) - cursor.Value) < Math.Abs(Convert.ToDouble(m_Line1.XValues[index]) - cursor.Value)) index = i;
+				}
+				object xValue = m_Line1.Values[index];
 				// Labels are offset by a fiftieth of the visible depth range so they sit beside
 				// the marker and not on it. For example, a paging view of 0 to 100 gives an offset
 				// of 2.
@@ -329,17 +336,17 @@ namespace SelreZa
 				_mPointXlabel.XValues.Add((cursor.Value) + owyArrowWidth);
 				_mPointXlabel.Values.Add(xValue);
 
-				object yValue = m_Line2.Values[(int)Math.Round(cursor.Value)];
+				object yValue = m_Line2.Values[index];
 				_mPointY.XValues.Add(cursor.Value);
 				_mPointY.Values.Add(yValue);
 				_mPointY.FillStyles[_mPointY.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.Red);
 				_mPointYlabel.XValues.Add((cursor.Value) - owyArrowWidth);
 				_mPointYlabel.Values.Add(yValue);
 
-				object x2Value = m_Line3.Values[(int)Math.Round(cursor.Value)];
-				_mPointX1.XValues.Add(cursor.Value);
-				_mPointX1.Values.Add(x2Value);
-				_mPointX1.FillStyles[_mPointY.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.ForestGreen);
+				object x2Value = m_Line3.Values[index];
+				_mPointX2.XValues.Add(cursor.Value);
+				_mPointX2.Values.Add(x2Value);
+				_mPointX2.FillStyles[_mPointX2.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.ForestGreen);
 
 				_mPointX1label.XValues.Add((cursor.Value) + owyArrowWidth);
 				_mPointX1label.Values.Add(x2Value);

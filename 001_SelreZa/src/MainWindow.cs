@@ -832,6 +832,7 @@ namespace SelreZa
             int param12 = 0;
             int param13 = 0;
             int param14 = 0;
+            int param15 = 0;
             for (int i = 0; i < x.Length; i++)
             {
                 switch (i)
@@ -879,7 +880,7 @@ namespace SelreZa
                         int.TryParse(x[i], out param14);
                         break;
                     case 15:
-                        int.TryParse(x[i], out param6);
+                        int.TryParse(x[i], out param15);
                         break;
                     default:
                         break;

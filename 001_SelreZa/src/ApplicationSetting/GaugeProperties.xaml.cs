@@ -108,9 +108,9 @@ namespace SelreZa.ApplicationSetting
 
         private void okbutton_Click(object sender, RoutedEventArgs e)
         {
-            // An RPM max of 21 or more shows the message, saves nothing and leaves the dialog
-            // open; 20.5 passes and 21 is refused.
-            if (double.Parse(rpmmaxtextbox.Text) >= 21)
+            // An RPM max of 21 or more, or one that is not a number, shows the message, saves
+            // nothing and leaves the dialog open; 20.5 passes and 21 is refused.
+            if (!double.TryParse(rpmmaxtextbox.Text, out double rpmMax) || rpmMax >= 21)
             {
                 MessageBox.Show("Wrong Value, Max Value 20");  
             }
@@ -140,10 +140,10 @@ namespace SelreZa.ApplicationSetting
                 // All settings are persisted here, before the main window is refreshed below.
                 Properties.Settings.Default.Save();
                 formmain.SetActiveAutoRecord();
-                // The box's rpm filter is sent only when a value is typed in.
-                if (!string.IsNullOrWhiteSpace(filterrpmtextbox.Text))
+                // The box's rpm filter is sent only when a number is typed in.
+                if (int.TryParse(filterrpmtextbox.Text, out int filterRpm))
                 {
-                    formmain.SetFilterRpm(int.Parse(filterrpmtextbox.Text));
+                    formmain.SetFilterRpm(filterRpm);
                 }
 
                 if (Properties.Settings.Default.comboboxRpm == 0)
