@@ -28,8 +28,8 @@ namespace Nevron.Chart.Wpf
 		public NChartControl()
 		{
 			m_Document = new NDocument();
-			this.SizeChanged += this.Dispatcher_ShutdownStarted;
-			this.Dispatcher.ShutdownStarted += Dispatcher_ShutdownStarted;
+			this.SizeChanged += this.OnSizeChanged;
+			WeakEventManager<Dispatcher, EventArgs>.AddHandler(this.Dispatcher, "ShutdownStarted", Dispatcher_ShutdownStarted);
 			m_Serializer = new NChartControlSerializer(this);
 			m_View = new NWpfChartControlView(this);
 		}

@@ -64,6 +64,7 @@ namespace Nevron.Chart.Wpf
 		public override void SaveControlStateToFile(string filePath, PersistencyFormat format, INSerializationFilter filter)
 		{
 			NChartControlState state = new NChartControlState(m_Control.m_Document.State);
+			state.Tools = m_Control.Controller.Tools;
 			SaveToFile(state, filePath, format, filter);
 		}
 
@@ -82,7 +83,7 @@ namespace Nevron.Chart.Wpf
 		/// </summary>
 		public override void SaveControlStateToStream(Stream stream, PersistencyFormat format, INSerializationFilter filter)
 		{
-			SaveToStream(new NChartControlState(m_Control.m_Document.State), stream, format, filter);
+			SaveToStream(new NChartControlState(m_Control.m_Document.State) { Tools = m_Control.Controller.Tools }, stream, format, filter);
 		}
 
 
@@ -116,6 +117,8 @@ namespace Nevron.Chart.Wpf
 			}
 			catch (System.Exception)
 			{
+				m_Control.Refresh();
+				throw;
 			}
 
 			m_Control.Refresh();
@@ -136,7 +139,7 @@ namespace Nevron.Chart.Wpf
 		{
 			string ext = System.IO.Path.GetExtension(fileName);
 
-			switch (ext)
+			switch (ext.ToLowerInvariant())
 			{
 				case (".ncb"):
 					return PersistencyFormat.Binary;

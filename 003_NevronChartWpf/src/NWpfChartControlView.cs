@@ -403,7 +403,7 @@ namespace Nevron.Chart.Wpf
                 else if (value == System.Windows.Forms.Cursors.IBeam)
                     m_OuterControl.Cursor = System.Windows.Input.Cursors.IBeam;
                 else if (value == System.Windows.Forms.Cursors.No)
-                    m_OuterControl.Cursor = System.Windows.Input.Cursors.Arrow;
+                    m_OuterControl.Cursor = System.Windows.Input.Cursors.No;
                 else if (value == System.Windows.Forms.Cursors.NoMove2D)
                     m_OuterControl.Cursor = System.Windows.Input.Cursors.Arrow;
                 else if (value == System.Windows.Forms.Cursors.NoMoveHoriz)
@@ -528,7 +528,11 @@ namespace Nevron.Chart.Wpf
 		{
 			System.Windows.Controls.ToolTip toolTip = m_OuterControl.ToolTip as System.Windows.Controls.ToolTip;
 			if (toolTip != null)
+			{
+				// The content goes too, so the same text shown again counts as a change and reopens it.
 				toolTip.IsOpen = false;
+				toolTip.Content = null;
+			}
 		}
 		#endregion
 

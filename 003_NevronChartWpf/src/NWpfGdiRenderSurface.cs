@@ -52,6 +52,13 @@ namespace Nevron.Chart.Wpf
 
 			base.Dispose(bDisposing);
 		}
+		protected override void ResizeInternal(bool disposing)
+		{
+			// Dispose(false) keeps the device and releases the bitmaps of the old size, so Paint
+			// creates them again at the new size.
+			Dispose(false);
+			base.ResizeInternal(disposing);
+		}
 		internal override void Paint(System.Windows.Media.DrawingContext context, NWpfChartControlView view)
 		{
 			// A zero-size bitmap cannot be created, so an empty control paints nothing.
@@ -65,8 +72,8 @@ namespace Nevron.Chart.Wpf
 				// peek out if cached graphics must be recreated
 				if (m_ContentGraphics == null)
 				{
-					// Created only when the content graphics is null, so the bitmaps keep the size
-					// they were first created at.
+					// Created only when the content graphics is null, as it is first and after each
+					// resize, so the bitmaps have the current size.
 					m_ContentBitmap = new System.Drawing.Bitmap(m_Size.Width, m_Size.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 					m_ContentGraphics = System.Drawing.Graphics.FromImage(m_ContentBitmap);
 
@@ -76,6 +83,7 @@ namespace Nevron.Chart.Wpf
 					m_OutputBitmap = new System.Drawing.Bitmap(m_Size.Width, m_Size.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 					m_OutputGraphics = System.Drawing.Graphics.FromImage(m_OutputBitmap);
 					m_OutputGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+					m_OverlayValid = false;
 				}
 
 				N2DDeviceGDI device = (N2DDeviceGDI)m_Device;
@@ -93,9 +101,8 @@ namespace Nevron.Chart.Wpf
 				}
 
 				// is document dirty, paint it
-				bool bOverlayValid = false;
-				// Overlays are redrawn only when the document is dirty; otherwise they are left
-				// out of this composite.
+				// Overlays are redrawn only when the document is dirty; otherwise the overlay bitmap
+				// keeps the last ones, which are composited again.
 				if (view.Document.m_bIsDirty)
 				{
 					device.Attach(m_OverlayGraphics);
@@ -107,14 +114,14 @@ namespace Nevron.Chart.Wpf
 					chart.PaintOverlays(view.Context);
 					view.m_Controller.PaintOverlays(view.Context);
 					
-					bOverlayValid = true;
+					m_OverlayValid = true;
 				}
 
 				// draw images
 				System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, m_Size.Width, m_Size.Height);
 				// Content goes first and overlays over it, so overlays stay on top.
 				m_OutputGraphics.DrawImage(m_ContentBitmap, rect);
-				if (bOverlayValid)
+				if (m_OverlayValid)
 					m_OutputGraphics.DrawImage(m_OverlayBitmap, rect);
 
 				// copy the data to WPF bitmap
@@ -134,6 +141,7 @@ namespace Nevron.Chart.Wpf
 
 		protected System.Drawing.Graphics m_OverlayGraphics = null;
 		protected System.Drawing.Bitmap m_OverlayBitmap = null;
+		protected bool m_OverlayValid = false;
 
 		protected System.Drawing.Bitmap m_OutputBitmap = null;
 		protected System.Drawing.Graphics m_OutputGraphics = null;

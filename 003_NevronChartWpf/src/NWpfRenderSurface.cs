@@ -81,7 +81,7 @@ namespace Nevron.Chart.Wpf
         internal virtual WriteableBitmap CreateWritableBitmap()
         {
             float dpi = NResolution.ScreenResolution.DpiX;
-            return new WriteableBitmap(m_Size.Width, m_Size.Height, dpi, dpi, PixelFormats.Pbgra32, null);
+            return new WriteableBitmap(m_Size.Width, m_Size.Height, dpi, dpi, PixelFormats.Bgra32, null);
         }
 
         protected void CopyBitmapRect(Bitmap bitmap)
@@ -104,6 +104,7 @@ namespace Nevron.Chart.Wpf
         public override void Dispose()
         {
             ResizeInternal(true);
+            base.Dispose();
         }
     }
 }
