@@ -218,7 +218,7 @@ namespace Nevron.Chart.Wpf
 
             // Create gl context
             m_hRC = NGdi32.wglCreateContext(m_hMemDC);
-            // The functions are bound to the current context, so the new one is made current first
+            // The functions are bound to the current context, so the new one is made current first.
             Activate();
             m_GLDevice.InitContextDependentOpenGLFunctions();
         }
