@@ -45,14 +45,13 @@ namespace SelreZa
                     try
                     {
                         File.Delete(filename);
-                        App.Current.Dispatcher.InvokeShutdown();
                     }
                     catch (Exception)
                     {
-                        // The file could not be deleted: the application still closes, as the
-                        // message says, rather than linger with no window.
-                        App.Current.Dispatcher.InvokeShutdown();
                     }
+                    // Deleted or not, the application closes, as the message says, rather than
+                    // linger with no window.
+                    App.Current.Dispatcher.InvokeShutdown();
                 }
             }
             finally
