@@ -5,7 +5,7 @@ using SelreZa.Properties;
 namespace SelreZa
 {
     /// <summary>
-    /// The main window's jobs that the other partial files call: the box's start lamp and
+    /// The main window's actions that the other partial files call: the box's start lamp and
     /// remote, the way back from the graph window, the drag window, the settings window and the
     /// keys.
     /// </summary>

@@ -124,7 +124,7 @@ namespace SelreZa
         /// </summary>
         public void ProcessDataLiveDynoEv(List<byte> data) // Data Packet From ECU to PC THis is not Broadcast
         {
-            // datar8 now refers to the caller's list rather than a copy, so the pops below act on
+            // datar8 refers to the caller's list rather than a copy, so the pops below act on
             // the same list object the caller passed in.
             datar8 = data;
 
