@@ -260,7 +260,7 @@ namespace SelreZa
             label1.Content = _timerStopwatch.Elapsed.ToString(@"mm\:ss\:fff");
         }
 
-        public double MyProperty
+        public double MaximumValueLive
         {
             get { return maximumvalueLive; }
             set

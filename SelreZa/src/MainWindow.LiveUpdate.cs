@@ -48,7 +48,7 @@ namespace SelreZa
                         {
                             // A maximum outside the range above 0 up to 100 leaves the previous
                             // peak unchanged.
-                            MyProperty = maxValue;
+                            MaximumValueLive = maxValue;
                         }
 
                     }

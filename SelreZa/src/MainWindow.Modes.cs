@@ -299,7 +299,7 @@ namespace SelreZa
                 NevronInit();
                 OnShown();
 
-                this.MyProperty = 50;
+                this.MaximumValueLive = 50;
                 this.SetChartAxis();
                 this.SetDisplay();
                 // DragActive must run before HideStatus because HideStatus copies DragTarget into
@@ -340,7 +340,7 @@ namespace SelreZa
                 NevronInit();
                 OnShown();
 
-                this.MyProperty = 50;
+                this.MaximumValueLive = 50;
                 this.SetChartAxis();
                 AfrGauge();
                 // The dials are rebuilt for normal ICE mode, so SetDisplay applies the AFR choice.
@@ -370,7 +370,7 @@ namespace SelreZa
                 NevronInit();
                 OnShown();
 
-                this.MyProperty = 50;
+                this.MaximumValueLive = 50;
                 this.SetChartAxis();
                 AfrGauge();
                 SetDisplay();
