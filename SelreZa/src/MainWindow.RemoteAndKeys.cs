@@ -187,7 +187,7 @@ namespace SelreZa
         /// </summary>
         private void UpdateDragWindow()
         {
-            dragwindow?.SetValueDariDepan(afr, rpm, timerspeed, jarak, (float)powerLive, (float)torsiLive, BatteryVoltageVoltrex / 100.0, FuelPump, OilPump, (float)MaximumValueLive, PowerPlot, TorsiPlot, RpmPlot, DragTarget);
+            dragwindow?.SetValueDariDepan(afr, rpm, timerspeed, jarak, powerLive, torsiLive, BatteryVoltageVoltrex / 100.0, FuelPump, OilPump, (float)MaximumValueLive, PowerPlot, TorsiPlot, RpmPlot, DragTarget);
         }
     }
 }

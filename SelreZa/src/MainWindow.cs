@@ -243,7 +243,7 @@ namespace SelreZa
                 if (x.Length < 20)
                 {
                     // The voltage arrives in hundredths: 1234 becomes 12.34 V.
-                    battery_voltage = (float)Helper.TryGetFloat(x, 0, 0) / 100;
+                    battery_voltage = Helper.TryGetFloat(x, 0, 0) / 100;
                     acpowerstatus = Helper.TryGetInt(x, 3, 0);
                     batterystatus = Helper.TryGetInt(x, 4, 0);
                     rpmstatus = Helper.TryGetInt(x, 9, 0);
@@ -256,7 +256,7 @@ namespace SelreZa
                 }
                 else
                 {
-                    battery_voltage = (float)Helper.TryGetFloat(x, 0, 0) / 100;
+                    battery_voltage = Helper.TryGetFloat(x, 0, 0) / 100;
                     acpowerstatus = Helper.TryGetInt(x, 3, 0);
                     batterystatus = Helper.TryGetInt(x, 4, 0);
                     rpmstatus = Helper.TryGetInt(x, 9, 0);
