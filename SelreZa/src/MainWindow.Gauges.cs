@@ -153,11 +153,9 @@ namespace SelreZa
             AngkaDigitalPower.EnableDecimalFormatting = true;
             AngkaDigitalPower.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueRpm;
             // The readout is seeded with a boxed double, 0.0, to match its decimal formatting. The
             // whole-number readouts further down are seeded with a boxed int, 0.
-            valueRpm = 0.0;
-            AngkaDigitalPower.Value = valueRpm;
+            AngkaDigitalPower.Value = 0.0;
 
             // Add the user-defined indicator to the gauge
             GaugeRpm.ChildPanels.Add(AngkaDigitalPower);
@@ -184,9 +182,7 @@ namespace SelreZa
             AngkaDigitalBatt.EnableDecimalFormatting = true;
             AngkaDigitalBatt.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueBatt;
-            valueBatt = 0.0;
-            AngkaDigitalBatt.Value = valueBatt;
+            AngkaDigitalBatt.Value = 0.0;
 
             AngkaDigitalTorsi = new NNumericDisplayPanel();
             AngkaDigitalTorsi.BorderStyle = borderDisplay;
@@ -210,9 +206,7 @@ namespace SelreZa
             AngkaDigitalTorsi.EnableDecimalFormatting = true;
             AngkaDigitalTorsi.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueTorsi;
-            valueTorsi = 0.0;
-            AngkaDigitalTorsi.Value = valueTorsi;
+            AngkaDigitalTorsi.Value = 0.0;
             GaugeRpm.ChildPanels.Add(AngkaDigitalTorsi);
 
             AngkaDigitalRpm = new NNumericDisplayPanel();
@@ -240,9 +234,7 @@ namespace SelreZa
             AngkaDigitalRpm.EnableDecimalFormatting = false;
             AngkaDigitalRpm.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueRpmDigital;
-            valueRpmDigital = 0;
-            AngkaDigitalRpm.Value = valueRpmDigital;
+            AngkaDigitalRpm.Value = 0;
 
             // Add the user-defined indicator to the gauge
             GaugeRpm.ChildPanels.Add(AngkaDigitalRpm);
@@ -323,9 +315,7 @@ namespace SelreZa
             AngkaDigitalSpeed.EnableDecimalFormatting = false;
             AngkaDigitalSpeed.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueSpeed;
-            valueSpeed = 0;
-            AngkaDigitalSpeed.Value = valueSpeed;
+            AngkaDigitalSpeed.Value = 0;
 
             // Add the user-defined indicator to the gauge
             GaugeSpeed.ChildPanels.Add(AngkaDigitalSpeed);
@@ -407,9 +397,7 @@ namespace SelreZa
             AngkaDigitalAfr.EnableDecimalFormatting = true;
             AngkaDigitalAfr.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object value;
-            value = 0.0;
-            AngkaDigitalAfr.Value = value;
+            AngkaDigitalAfr.Value = 0.0;
 
             // Add the user-defined indicator to the gauge
             GaugeAfr.ChildPanels.Add(AngkaDigitalAfr);
@@ -486,9 +474,7 @@ namespace SelreZa
             AngkaDigitalAfr2.EnableDecimalFormatting = true;
             AngkaDigitalAfr2.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object value2;
-            value2 = 0.0;
-            AngkaDigitalAfr2.Value = value2;
+            AngkaDigitalAfr2.Value = 0.0;
 
             // Add the user-defined indicator to the gauge
             GaugeAfr2.ChildPanels.Add(AngkaDigitalAfr2);
@@ -566,9 +552,7 @@ namespace SelreZa
             AngkaDigitalVoltage.EnableDecimalFormatting = false;
             AngkaDigitalVoltage.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueVoltage;
-            valueVoltage = 0;
-            AngkaDigitalVoltage.Value = valueVoltage;
+            AngkaDigitalVoltage.Value = 0;
 
             // Add the user-defined indicator to the gauge
             GaugeVoltage.ChildPanels.Add(AngkaDigitalVoltage);
@@ -643,9 +627,7 @@ namespace SelreZa
             AngkaDigitalCurrent.EnableDecimalFormatting = false;
             AngkaDigitalCurrent.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueCurrent;
-            valueCurrent = 0;
-            AngkaDigitalCurrent.Value = valueCurrent;
+            AngkaDigitalCurrent.Value = 0;
 
             // Add the user-defined indicator to the gauge
             GaugeCurrent.ChildPanels.Add(AngkaDigitalCurrent);
@@ -721,9 +703,7 @@ namespace SelreZa
             AngkaDigitalWatt.EnableDecimalFormatting = false;
             AngkaDigitalWatt.Padding = new NMarginsL(6, 3, 6, 3);
             // Setting value
-            object valueWatt;
-            valueWatt = 0;
-            AngkaDigitalWatt.Value = valueWatt;
+            AngkaDigitalWatt.Value = 0;
 
             // Add the user-defined indicator to the gauge
             GaugeWatt.ChildPanels.Add(AngkaDigitalWatt);
@@ -754,9 +734,7 @@ namespace SelreZa
             // digits inside the frame.
             AngkaDigitalDistance.Padding = new NMarginsL(50, 3, 6, 3);
             // Setting value
-            object valueDistance;
-            valueDistance = 0;
-            AngkaDigitalDistance.Value = valueDistance;
+            AngkaDigitalDistance.Value = 0;
             // The distance readout starts hidden.
             AngkaDigitalDistance.Visible = false;
 
