@@ -761,18 +761,18 @@ namespace SelreZa
 
             // This caption gives the unit of the RPM dial, whose axis runs 0 to 16, as thousands
             // of rpm: a mark of 8 reads as 8,000 rpm.
-            NLabel labelKecepatan = new NLabel("(rpmx1000)");
-            labelKecepatan.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
-            labelKecepatan.TextStyle.FontStyle.Name = "Palatino Linotype";
-            labelKecepatan.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
-            labelKecepatan.TextStyle.FillStyle = new NColorFillStyle(Color.White);
-            labelKecepatan.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
+            NLabel labelRpmSatuan = new NLabel("(rpmx1000)");
+            labelRpmSatuan.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
+            labelRpmSatuan.TextStyle.FontStyle.Name = "Palatino Linotype";
+            labelRpmSatuan.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
+            labelRpmSatuan.TextStyle.FillStyle = new NColorFillStyle(Color.White);
+            labelRpmSatuan.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
 
-            labelKecepatan.BoundsMode = BoundsMode.Fit;
-            labelKecepatan.UseAutomaticSize = false;
-            labelKecepatan.Size = new NSizeL(new NLength(60, NRelativeUnit.ParentPercentage), new NLength(7, NRelativeUnit.ParentPercentage));
-            labelKecepatan.Location = new NPointL(new NLength(50, NRelativeUnit.ParentPercentage), new NLength(40, NRelativeUnit.ParentPercentage));
-            labelKecepatan.Cache = true;
+            labelRpmSatuan.BoundsMode = BoundsMode.Fit;
+            labelRpmSatuan.UseAutomaticSize = false;
+            labelRpmSatuan.Size = new NSizeL(new NLength(60, NRelativeUnit.ParentPercentage), new NLength(7, NRelativeUnit.ParentPercentage));
+            labelRpmSatuan.Location = new NPointL(new NLength(50, NRelativeUnit.ParentPercentage), new NLength(40, NRelativeUnit.ParentPercentage));
+            labelRpmSatuan.Cache = true;
 
             NLabel labelSpeed = new NLabel("SPEED");
             labelSpeed.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
@@ -935,7 +935,7 @@ namespace SelreZa
             // against that dial, not the RPM dial.
             GaugeAfr.ChildPanels.Add(distancelabel);
             GaugeAfr.ChildPanels.Add(distancereal);
-            GaugeRpm.ChildPanels.Add(labelKecepatan);
+            GaugeRpm.ChildPanels.Add(labelRpmSatuan);
             GaugeSpeed.ChildPanels.Add(labelSpeed);
             GaugeSpeed.ChildPanels.Add(labelSpeedSatuan);
             GaugeAfr.ChildPanels.Add(labelAfr);

@@ -325,7 +325,7 @@ namespace SelreZa
 				// Labels are offset by a fiftieth of the visible depth range so they sit beside
 				// the marker and not on it. For example, a paging view of 0 to 100 gives an offset
 				// of 2.
-				double owyArrowWidth = (chart.Axis(StandardAxis.Depth).PagingView.EndValue - chart.Axis(StandardAxis.Depth).PagingView.BeginValue) / 50;
+				double labelOffset = (chart.Axis(StandardAxis.Depth).PagingView.EndValue - chart.Axis(StandardAxis.Depth).PagingView.BeginValue) / 50;
 				_mPointX.XValues.Add(cursor.Value);
 				_mPointX.Values.Add(xValue);
 				// Values.Count - 1 is the point just added, which is always index 0 after the
@@ -333,14 +333,14 @@ namespace SelreZa
 				_mPointX.FillStyles[_mPointX.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.Blue);
 				// The power label goes right of the cursor and the torque label goes left of it,
 				// so the two labels do not overlap.
-				_mPointXlabel.XValues.Add((cursor.Value) + owyArrowWidth);
+				_mPointXlabel.XValues.Add((cursor.Value) + labelOffset);
 				_mPointXlabel.Values.Add(xValue);
 
 				object yValue = m_Line2.Values[index];
 				_mPointY.XValues.Add(cursor.Value);
 				_mPointY.Values.Add(yValue);
 				_mPointY.FillStyles[_mPointY.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.Red);
-				_mPointYlabel.XValues.Add((cursor.Value) - owyArrowWidth);
+				_mPointYlabel.XValues.Add((cursor.Value) - labelOffset);
 				_mPointYlabel.Values.Add(yValue);
 
 				object x2Value = m_Line3.Values[index];
@@ -348,7 +348,7 @@ namespace SelreZa
 				_mPointX2.Values.Add(x2Value);
 				_mPointX2.FillStyles[_mPointX2.Values.Count - 1] = new NColorFillStyle(System.Drawing.Color.ForestGreen);
 
-				_mPointX1label.XValues.Add((cursor.Value) + owyArrowWidth);
+				_mPointX1label.XValues.Add((cursor.Value) + labelOffset);
 				_mPointX1label.Values.Add(x2Value);
 
 				// This is reached only when all three lookups succeed, so the stored position is

@@ -290,37 +290,37 @@ namespace SelreZa
                             new NLength(40, NRelativeUnit.ParentPercentage));
                         labelKph.Cache = true;
 
-                        NLabel labelMph = new NLabel("POWER");
-                        labelMph.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
-                        labelMph.TextStyle.FontStyle.Name = "Palatino Linotype";
-                        labelMph.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
-                        labelMph.TextStyle.FillStyle = new NColorFillStyle(System.Drawing.Color.White);
-                        labelMph.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
-                        labelMph.BoundsMode = BoundsMode.Compatibility;
-                        labelMph.UseAutomaticSize = false;
-                        labelMph.Size = new NSizeL(
+                        NLabel labelPower = new NLabel("POWER");
+                        labelPower.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
+                        labelPower.TextStyle.FontStyle.Name = "Palatino Linotype";
+                        labelPower.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
+                        labelPower.TextStyle.FillStyle = new NColorFillStyle(System.Drawing.Color.White);
+                        labelPower.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
+                        labelPower.BoundsMode = BoundsMode.Compatibility;
+                        labelPower.UseAutomaticSize = false;
+                        labelPower.Size = new NSizeL(
                             new NLength(60, NRelativeUnit.ParentPercentage),
                             new NLength(7, NRelativeUnit.ParentPercentage));
-                        labelMph.Location = new NPointL(
+                        labelPower.Location = new NPointL(
                             new NLength(50, NRelativeUnit.ParentPercentage),
                             new NLength(35, NRelativeUnit.ParentPercentage));
-                        labelMph.Cache = true;
+                        labelPower.Cache = true;
 
-                        NLabel labelMphx1000 = new NLabel("(HP)");
-                        labelMphx1000.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
-                        labelMphx1000.TextStyle.FontStyle.Name = "Palatino Linotype";
-                        labelMphx1000.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
-                        labelMphx1000.TextStyle.FillStyle = new NColorFillStyle(System.Drawing.Color.White);
-                        labelMphx1000.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
-                        labelMphx1000.BoundsMode = BoundsMode.Compatibility;
-                        labelMphx1000.UseAutomaticSize = false;
-                        labelMphx1000.Size = new NSizeL(
+                        NLabel labelHp = new NLabel("(HP)");
+                        labelHp.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
+                        labelHp.TextStyle.FontStyle.Name = "Palatino Linotype";
+                        labelHp.TextStyle.FontStyle.Style = System.Drawing.FontStyle.Bold;
+                        labelHp.TextStyle.FillStyle = new NColorFillStyle(System.Drawing.Color.White);
+                        labelHp.TextStyle.ShadowStyle.Type = ShadowType.LinearBlur;
+                        labelHp.BoundsMode = BoundsMode.Compatibility;
+                        labelHp.UseAutomaticSize = false;
+                        labelHp.Size = new NSizeL(
                             new NLength(60, NRelativeUnit.ParentPercentage),
                             new NLength(7, NRelativeUnit.ParentPercentage));
-                        labelMphx1000.Location = new NPointL(
+                        labelHp.Location = new NPointL(
                             new NLength(50, NRelativeUnit.ParentPercentage),
                             new NLength(40, NRelativeUnit.ParentPercentage));
-                        labelMphx1000.Cache = true;
+                        labelHp.Cache = true;
 
 
                        
@@ -330,8 +330,8 @@ namespace SelreZa
                         leftRadialGaugePanel.ChildPanels.Add(labelRPMx1000);
                         centerRadialGaugePanel.ChildPanels.Add(labelSpeed);
                         centerRadialGaugePanel.ChildPanels.Add(labelKph);
-                        rightRadialGaugePanel.ChildPanels.Add(labelMph);
-                        rightRadialGaugePanel.ChildPanels.Add(labelMphx1000);
+                        rightRadialGaugePanel.ChildPanels.Add(labelPower);
+                        rightRadialGaugePanel.ChildPanels.Add(labelHp);
 
                         // Add the NRadialGaugePanels to the NChartControl
                         nChartControl1.Panels.Add(leftRadialGaugePanel);
@@ -403,8 +403,8 @@ namespace SelreZa
                 NGaugeAxis rightAxis = rightRadialGaugePanel.Axes[0] as NGaugeAxis;
                 rightAxis.Range = new NRange1DD(0, 50);
 
-                NStandardScaleConfigurator scaleMph = rightAxis.ScaleConfigurator as NStandardScaleConfigurator;
-                ConfigureScalePower(scaleMph, new NRange1DD(45, 50));
+                NStandardScaleConfigurator scalePower = rightAxis.ScaleConfigurator as NStandardScaleConfigurator;
+                ConfigureScalePower(scalePower, new NRange1DD(45, 50));
 
                 rightRadialGaugePanel.Indicators.Add(CreateRangeIndicatorPower(45));
 

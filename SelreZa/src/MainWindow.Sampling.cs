@@ -156,9 +156,9 @@ namespace SelreZa
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(
                     $"SELECT * FROM Win32_Process WHERE ParentProcessId = {currentProcessId}"))
                 {
-                    foreach (ManagementObject obj in searcher.Get())
+                    foreach (ManagementObject child in searcher.Get())
                     {
-                        int childProcessId = Convert.ToInt32(obj["ProcessId"]);
+                        int childProcessId = Convert.ToInt32(child["ProcessId"]);
 
                         try
                         {

@@ -26,19 +26,19 @@ namespace SelreZa
         {
             // This one border style instance is built once and assigned to every panel below, so
             // all readouts get the same frame from this single setup.
-            NEdgeBorderStyle Aryton = new NEdgeBorderStyle(BorderShape.SmoothEdge);
-            Aryton.InnerBevelFillStyle = new NColorFillStyle(System.Drawing.Color.DarkCyan);
-            Aryton.MiddleBevelFillStyle = new NColorFillStyle(System.Drawing.Color.Black);
-            Aryton.OuterBevelFillStyle = new NColorFillStyle(System.Drawing.Color.Black);
+            NEdgeBorderStyle borderDisplay = new NEdgeBorderStyle(BorderShape.SmoothEdge);
+            borderDisplay.InnerBevelFillStyle = new NColorFillStyle(System.Drawing.Color.DarkCyan);
+            borderDisplay.MiddleBevelFillStyle = new NColorFillStyle(System.Drawing.Color.Black);
+            borderDisplay.OuterBevelFillStyle = new NColorFillStyle(System.Drawing.Color.Black);
             // The outer and middle bevels are zero wide, so their black fills never show. The
             // visible frame is only the 2 pt DarkCyan inner bevel.
-            Aryton.OuterBevelWidth = new NLength(0, NGraphicsUnit.Point);
-            Aryton.MiddleBevelWidth = new NLength(0, NGraphicsUnit.Point);
-            Aryton.InnerBevelWidth = new NLength(2, NGraphicsUnit.Point);
+            borderDisplay.OuterBevelWidth = new NLength(0, NGraphicsUnit.Point);
+            borderDisplay.MiddleBevelWidth = new NLength(0, NGraphicsUnit.Point);
+            borderDisplay.InnerBevelWidth = new NLength(2, NGraphicsUnit.Point);
 
             //AngkaDigital Oil
             AngkaDigitalOil = new NNumericDisplayPanel();
-            AngkaDigitalOil.BorderStyle = Aryton;
+            AngkaDigitalOil.BorderStyle = borderDisplay;
             // All seven readouts share y = 3% and differ only in x, a percentage of the chart's
             // width. From left to right: Power 8, Torsi 17, AFR 25, second AFR 33, Batt 67, Fuel
             // 81, Oil 93. A new or moved panel needs its own slot, roughly 8 to 14 percent from
@@ -74,7 +74,7 @@ namespace SelreZa
 
             //AngkaDigital Fuel_
             AngkaDigitalFuel_ = new NNumericDisplayPanel();
-            AngkaDigitalFuel_.BorderStyle = Aryton;
+            AngkaDigitalFuel_.BorderStyle = borderDisplay;
             AngkaDigitalFuel_.Location = new NPointL(new NLength(81, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
             AngkaDigitalFuel_.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
             AngkaDigitalFuel_.SegmentWidth = new NLength(2, NGraphicsUnit.Point);
@@ -98,7 +98,7 @@ namespace SelreZa
             
             //AngkaDigital AFR
             AngkaDigitalAfr_ = new NNumericDisplayPanel();
-            AngkaDigitalAfr_.BorderStyle = Aryton;
+            AngkaDigitalAfr_.BorderStyle = borderDisplay;
             AngkaDigitalAfr_.Location = new NPointL(new NLength(25, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
             AngkaDigitalAfr_.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
             AngkaDigitalAfr_.SegmentWidth = new NLength(2, NGraphicsUnit.Point);
@@ -122,7 +122,7 @@ namespace SelreZa
 
             //AngkaDigital AFR
             AngkaDigitalAfr_2 = new NNumericDisplayPanel();
-            AngkaDigitalAfr_2.BorderStyle = Aryton;
+            AngkaDigitalAfr_2.BorderStyle = borderDisplay;
             // This is the second air-fuel ratio readout, one slot (8 percent) to the right of the
             // first at 25%.
             AngkaDigitalAfr_2.Location = new NPointL(new NLength(33, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
@@ -148,7 +148,7 @@ namespace SelreZa
 
             //AngkaDigital Power_
             AngkaDigitalPower_ = new NNumericDisplayPanel();
-            AngkaDigitalPower_.BorderStyle = Aryton;
+            AngkaDigitalPower_.BorderStyle = borderDisplay;
             AngkaDigitalPower_.Location = new NPointL(new NLength(8, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
             AngkaDigitalPower_.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
             AngkaDigitalPower_.SegmentWidth = new NLength(2, NGraphicsUnit.Point);
@@ -172,7 +172,7 @@ namespace SelreZa
 
             //AngkaDigital Baterai
             AngkaDigitalBatt_ = new NNumericDisplayPanel();
-            AngkaDigitalBatt_.BorderStyle = Aryton;
+            AngkaDigitalBatt_.BorderStyle = borderDisplay;
             // Battery starts the right-hand group, which leaves the span between 33% and 67% free
             // of readouts.
             AngkaDigitalBatt_.Location = new NPointL(new NLength(67, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
@@ -198,7 +198,7 @@ namespace SelreZa
 
             //AngkaDigital Torsi_
             AngkaDigitalTorsi_ = new NNumericDisplayPanel();
-            AngkaDigitalTorsi_.BorderStyle = Aryton;
+            AngkaDigitalTorsi_.BorderStyle = borderDisplay;
             AngkaDigitalTorsi_.Location = new NPointL(new NLength(17, NRelativeUnit.ParentPercentage), new NLength(3, NRelativeUnit.ParentPercentage));
             AngkaDigitalTorsi_.ContentAlignment = System.Drawing.ContentAlignment.BottomCenter;
             AngkaDigitalTorsi_.SegmentWidth = new NLength(2, NGraphicsUnit.Point);
