@@ -8,7 +8,7 @@ namespace SelreZa
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// The box's own timings: "4002" is asked again every second, the
+        /// The box's own timings are not in the source: "4002" is asked again every second, the
         /// parameter record and the 8001 replies are each waited for five seconds, and a box whose
         /// status records stop for five seconds counts as lost.
         /// </summary>
