@@ -166,7 +166,7 @@ namespace SelreZa
             // SetChartAxis.
             if (maxPower > 0 && maxPower <= 100)
             {
-                MyProperty = maxPower; // set Y axis viewrange untuk tampilkan grafik;
+                MaximumValueLive = maxPower; // set Y axis viewrange untuk tampilkan grafik;
             }
            
             AngkaDigitalAfr.Value = Afr;
@@ -216,7 +216,7 @@ namespace SelreZa
             }));
         }
 
-        public double MyProperty
+        public double MaximumValueLive
         {
             get
             {
