@@ -467,7 +467,7 @@ namespace SelreZa
                 }
             }
 
-            dynoplot.DynoChart.PlotSettings.SizeLegend = int.Parse(sizeLegend.ToString());
+            dynoplot.DynoChart.PlotSettings.SizeLegend = sizeLegend;
         }
 
      
