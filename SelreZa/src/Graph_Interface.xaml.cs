@@ -518,8 +518,7 @@ namespace SelreZa
                 }
                 try
                 {
-                    string lastUsedFolder = savefile.FileName;
-                    SelreZa.Properties.Settings.Default.Logo_location = lastUsedFolder;
+                    SelreZa.Properties.Settings.Default.Logo_location = savefile.FileName;
                     SelreZa.Properties.Settings.Default.Save();
                     dynoplot.DynoChart.PrintSettings.RightImagePath = SelreZa.Properties.Settings.Default.Logo_location;
                 }
