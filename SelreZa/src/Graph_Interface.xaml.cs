@@ -509,16 +509,16 @@ namespace SelreZa
         /// </summary>
         private void Choose_Logo_Click(object sender, RoutedEventArgs e)
         {
-            using (System.Windows.Forms.OpenFileDialog savefile = new System.Windows.Forms.OpenFileDialog())
+            using (System.Windows.Forms.OpenFileDialog openfile = new System.Windows.Forms.OpenFileDialog())
             {
-                savefile.RestoreDirectory = true;
-                if (savefile.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                openfile.RestoreDirectory = true;
+                if (openfile.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 {
                     return;
                 }
                 try
                 {
-                    SelreZa.Properties.Settings.Default.Logo_location = savefile.FileName;
+                    SelreZa.Properties.Settings.Default.Logo_location = openfile.FileName;
                     SelreZa.Properties.Settings.Default.Save();
                     dynoplot.DynoChart.PrintSettings.RightImagePath = SelreZa.Properties.Settings.Default.Logo_location;
                 }
@@ -646,8 +646,8 @@ namespace SelreZa
                        appversion.Build);
                 // The message box runs on its own thread, so this handler returns at once instead
                 // of blocking the ribbon.
-                Thread progress = new Thread(() => System.Windows.Forms.MessageBox.Show(("BELMEMEX SUPER DYNO 50 PC APPLICATION "+ vertext), "About", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk));
-                progress.Start();
+                Thread aboutThread = new Thread(() => System.Windows.Forms.MessageBox.Show(("BELMEMEX SUPER DYNO 50 PC APPLICATION "+ vertext), "About", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk));
+                aboutThread.Start();
         }
 
         /// <summary>
