@@ -28,8 +28,7 @@ namespace SelreZa
         private List<byte> partLine = new List<byte>();
 
         /// <summary>
-        /// Every caller passes HimiMode false; the other mode is not in the source, so lines are
-        /// framed the same way in either.
+        /// Every caller passes HimiMode false, and lines are framed the same way in either mode.
         /// </summary>
         public SerialCommHandler(ISerialComm comm, bool HimiMode)
         {
@@ -60,8 +59,8 @@ namespace SelreZa
         }
 
         /// <summary>
-        /// Stops receiving and closes the port. Every caller passes false; what true would do is
-        /// not in the source, so the flag changes nothing.
+        /// Stops receiving and closes the port. Every caller passes false, and the flag changes
+        /// nothing.
         /// </summary>
         public void Close(bool flag)
         {
