@@ -1,18 +1,12 @@
-using Nevron.System;
 using Nevron.Chart;
 using Nevron.Chart.Wpf;
-using Nevron.Graphics;
-using ChartDyno.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Linq;
 using System.Windows.Markup;
-using ChartDyno.Views;
 using System.Threading.Tasks;
 using System.Windows;
-using ChartDyno.Views.ViewModel;
-using ChartDyno.BackgroundWorks;
 
 namespace ChartDyno
 {
