@@ -233,7 +233,7 @@ namespace ChartDyno
 
                 //calc variance of awg betweem rising & falling index
                 var runningAwg = awgRatio.Take(newCurIndex).Skip(newPrevIndex).ToList();
-                var mean = (float)runningAwg.Average();
+                var mean = runningAwg.Average();
                 // Sample variance; a segment of a single sample divides by zero.
                 var variance = runningAwg.Select(x => Math.Pow(x - mean, 2)).Sum() / (runningAwg.Count - 1);
                 var meanSquareError = variance / mean;
@@ -610,7 +610,7 @@ namespace ChartDyno
                     return np;
                 case Measurement.DisplayUnit.Power:
                     var p =
-                        ProcessFileDatas.Select(x => (float)x.Power).MovingAverage2(AdjustedSmooth).ToList();
+                        ProcessFileDatas.Select(x => x.Power).MovingAverage2(AdjustedSmooth).ToList();
                     return p;
                 case Measurement.DisplayUnit.Torque:
                     var t =
