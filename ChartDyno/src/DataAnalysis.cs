@@ -139,8 +139,7 @@ namespace ChartDyno
             if (GearShiftDatas == null) GearShiftDatas = new ObservableCollection<GearShiftData>();
             else GearShiftDatas.Clear();
 
-            var x = DetectGearShift(windowSizeMs, RpmWindow, GearShiftLimitPercent, autoPlotFull);
-            foreach (var item in x)
+            foreach (var item in DetectGearShift(windowSizeMs, RpmWindow, GearShiftLimitPercent, autoPlotFull))
             {
                 GearShiftDatas.Add(item);
             }
@@ -605,17 +604,14 @@ namespace ChartDyno
             switch (type)
             {
                 case Measurement.DisplayUnit.EngineSpeed:
-                    var np =
+                    return
                         RawFileDatas.Select(x => (float)x.Rpm).MovingAverage2(AdjustedSmooth).ToList();
-                    return np;
                 case Measurement.DisplayUnit.Power:
-                    var p =
+                    return
                         ProcessFileDatas.Select(x => x.Power).MovingAverage2(AdjustedSmooth).ToList();
-                    return p;
                 case Measurement.DisplayUnit.Torque:
-                    var t =
+                    return
                         ProcessFileDatas.Select(x => NmToFtLbs(x.Torque)).MovingAverage2(AdjustedSmooth).ToList();
-                    return t;
                 default:
                     return new List<float>();
             }
@@ -651,118 +647,95 @@ namespace ChartDyno
                 case Measurement.DisplayUnit.None:
                     return new List<float>();
                 case Measurement.DisplayUnit.Time:
-                    var o = ProcessFileDatas
+                    return ProcessFileDatas
                         .Select(x => UnitConverter.Converting(x.Time, Measurement.MeasurementUnit.Time, EuList))
                         .ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-                    return o;
                 case Measurement.DisplayUnit.EngineSpeed:
-                    var np =
+                    return
                         RawFileDatas.Select(x => UnitConverter.Converting(x.Rpm, Measurement.MeasurementUnit.EngineSpeed, EuList))
                             .ToList().MovingAverage2(AdjustedSmooth)
                             .ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-                    return np;
                 case Measurement.DisplayUnit.Power:
-                    var p =
+                    return
                         ProcessFileDatas.Select(x => UnitConverter.Converting(x.Power, Measurement.MeasurementUnit.Power, EuList)).ToList().MovingAverage2(AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return p;
                 case Measurement.DisplayUnit.Torque:
-                    var t =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Torque, Measurement.MeasurementUnit.Torque, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return t;
                 case Measurement.DisplayUnit.Distance:
-                    var d =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Distance, Measurement.MeasurementUnit.Length, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return d;
                 case Measurement.DisplayUnit.Speed:
-                    var s =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.LinearVelocity, Measurement.MeasurementUnit.Speed, EuList)).ToList()
                             .MovingAverage2(
                                 AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return s;
                 case Measurement.DisplayUnit.Acceleration:
-                    var ac =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.LinearAcceleration, Measurement.MeasurementUnit.Acceleration, EuList)).ToList().MovingAverage2
                             (AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return ac;
                 case Measurement.DisplayUnit.GearRatio:
-                    var g =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.GearRatio, Measurement.MeasurementUnit.GearRatio, EuList)).ToList().MovingAverage2
                             (AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-                    return g;
                 case Measurement.DisplayUnit.AirFuelRatio1:
-                    var a1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Afr1, Measurement.MeasurementUnit.AirFuelRatio, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return a1;
                 case Measurement.DisplayUnit.AirFuelRatio2:
-                    var a2 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Afr2, Measurement.MeasurementUnit.AirFuelRatio, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return a2;
                 case Measurement.DisplayUnit.PumpPressure:
-                    var p1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.PumpPressure, Measurement.MeasurementUnit.Pressure, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return p1;
                 case Measurement.DisplayUnit.BatteryVoltage:
-                    var v1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Voltage, Measurement.MeasurementUnit.Voltage, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return v1;
                 case Measurement.DisplayUnit.EngineSpeedRatio:
-                    var sr =
+                    return
                             ProcessFileDatas.Select(x =>
 
                                     x.EngineRatio).ToList().MovingAverage2(
                                 AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return sr;
                 default:
                     return new List<float>();
             }
