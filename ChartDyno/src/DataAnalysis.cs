@@ -62,7 +62,7 @@ namespace ChartDyno
         private List<int> CheckdropRpm;
         private List<float> distanceShift;
         private List<float> timeShift;
-        public List<float> GetAngVelRaw;
+        public List<float> speedkph;
         private int akhir;
 
         public List<float> enginespeedratio;
@@ -464,7 +464,7 @@ namespace ChartDyno
             distanceShift = new List<float>();
             timeShift = new List<float>();
 
-            GetAngVelRaw = new List<float>();
+            speedkph = new List<float>();
             enginespeedratio = new List<float>();
             enginerpm = new List<float>();
             timeratio = new List<float>();
@@ -543,19 +543,19 @@ namespace ChartDyno
             // maximum.
             for (int i = 10; i <= speedMaxvalue; i = i + 10)
             {
-                var LinVelocityKph =
+                var speedIndex =
                     ProcessFileDatas.Select(x => x.LinearVelocityKph).ToList().FindIndex(x => x >= i);
 
-                var GetLinVelocityKph = ProcessFileDatas[LinVelocityKph].LinearVelocityKph;
-                var GetRatio = ProcessFileDatas[LinVelocityKph].EngineRatio;
-                var enginer = RawFileDatas[LinVelocityKph].Rpm;
-                var waktu = ProcessFileDatas[LinVelocityKph].Time;
+                var GetLinVelocityKph = ProcessFileDatas[speedIndex].LinearVelocityKph;
+                var GetRatio = ProcessFileDatas[speedIndex].EngineRatio;
+                var enginer = RawFileDatas[speedIndex].Rpm;
+                var waktu = ProcessFileDatas[speedIndex].Time;
 
                 enginespeedratio.Add(GetRatio);
                 enginerpm.Add(enginer);
                 timeratio.Add(waktu);
 
-                GetAngVelRaw.Add(GetLinVelocityKph);
+                speedkph.Add(GetLinVelocityKph);
 
 
 

@@ -75,9 +75,9 @@ namespace ChartDyno
             foreach (DynoParameter file in files)
             {
                 DataAnalysis analysis = file.DataAnalysis;
-                for (int i = 0; i < analysis.GetAngVelRaw.Count; i++)
+                for (int i = 0; i < analysis.speedkph.Count; i++)
                 {
-                    rows.Add(new { File = file.FileName, SpeedKmh = analysis.GetAngVelRaw[i], EngineRpm = analysis.enginerpm[i], EngineSpeedRatio = analysis.enginespeedratio[i], TimeS = analysis.timeratio[i] });
+                    rows.Add(new { File = file.FileName, SpeedKmh = analysis.speedkph[i], EngineRpm = analysis.enginerpm[i], EngineSpeedRatio = analysis.enginespeedratio[i], TimeS = analysis.timeratio[i] });
                 }
             }
             return rows;
