@@ -62,7 +62,7 @@ namespace ChartDyno
         private List<int> CheckdropRpm;
         private List<float> distanceShift;
         private List<float> timeShift;
-        public List<float> GetAngVelRaw;
+        public List<float> speedkph;
         private int akhir;
 
         public List<float> enginespeedratio;
@@ -139,8 +139,7 @@ namespace ChartDyno
             if (GearShiftDatas == null) GearShiftDatas = new ObservableCollection<GearShiftData>();
             else GearShiftDatas.Clear();
 
-            var x = DetectGearShift(windowSizeMs, RpmWindow, GearShiftLimitPercent, autoPlotFull);
-            foreach (var item in x)
+            foreach (var item in DetectGearShift(windowSizeMs, RpmWindow, GearShiftLimitPercent, autoPlotFull))
             {
                 GearShiftDatas.Add(item);
             }
@@ -233,7 +232,7 @@ namespace ChartDyno
 
                 //calc variance of awg betweem rising & falling index
                 var runningAwg = awgRatio.Take(newCurIndex).Skip(newPrevIndex).ToList();
-                var mean = (float)runningAwg.Average();
+                var mean = runningAwg.Average();
                 // Sample variance; a segment of a single sample divides by zero.
                 var variance = runningAwg.Select(x => Math.Pow(x - mean, 2)).Sum() / (runningAwg.Count - 1);
                 var meanSquareError = variance / mean;
@@ -465,7 +464,7 @@ namespace ChartDyno
             distanceShift = new List<float>();
             timeShift = new List<float>();
 
-            GetAngVelRaw = new List<float>();
+            speedkph = new List<float>();
             enginespeedratio = new List<float>();
             enginerpm = new List<float>();
             timeratio = new List<float>();
@@ -544,19 +543,19 @@ namespace ChartDyno
             // maximum.
             for (int i = 10; i <= speedMaxvalue; i = i + 10)
             {
-                var LinVelocityKph =
+                var speedIndex =
                     ProcessFileDatas.Select(x => x.LinearVelocityKph).ToList().FindIndex(x => x >= i);
 
-                var GetLinVelocityKph = ProcessFileDatas[LinVelocityKph].LinearVelocityKph;
-                var GetRatio = ProcessFileDatas[LinVelocityKph].EngineRatio;
-                var enginer = RawFileDatas[LinVelocityKph].Rpm;
-                var waktu = ProcessFileDatas[LinVelocityKph].Time;
+                var GetLinVelocityKph = ProcessFileDatas[speedIndex].LinearVelocityKph;
+                var GetRatio = ProcessFileDatas[speedIndex].EngineRatio;
+                var enginer = RawFileDatas[speedIndex].Rpm;
+                var waktu = ProcessFileDatas[speedIndex].Time;
 
                 enginespeedratio.Add(GetRatio);
                 enginerpm.Add(enginer);
                 timeratio.Add(waktu);
 
-                GetAngVelRaw.Add(GetLinVelocityKph);
+                speedkph.Add(GetLinVelocityKph);
 
 
 
@@ -605,17 +604,14 @@ namespace ChartDyno
             switch (type)
             {
                 case Measurement.DisplayUnit.EngineSpeed:
-                    var np =
+                    return
                         RawFileDatas.Select(x => (float)x.Rpm).MovingAverage2(AdjustedSmooth).ToList();
-                    return np;
                 case Measurement.DisplayUnit.Power:
-                    var p =
-                        ProcessFileDatas.Select(x => (float)x.Power).MovingAverage2(AdjustedSmooth).ToList();
-                    return p;
+                    return
+                        ProcessFileDatas.Select(x => x.Power).MovingAverage2(AdjustedSmooth).ToList();
                 case Measurement.DisplayUnit.Torque:
-                    var t =
+                    return
                         ProcessFileDatas.Select(x => NmToFtLbs(x.Torque)).MovingAverage2(AdjustedSmooth).ToList();
-                    return t;
                 default:
                     return new List<float>();
             }
@@ -651,118 +647,95 @@ namespace ChartDyno
                 case Measurement.DisplayUnit.None:
                     return new List<float>();
                 case Measurement.DisplayUnit.Time:
-                    var o = ProcessFileDatas
+                    return ProcessFileDatas
                         .Select(x => UnitConverter.Converting(x.Time, Measurement.MeasurementUnit.Time, EuList))
                         .ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-                    return o;
                 case Measurement.DisplayUnit.EngineSpeed:
-                    var np =
+                    return
                         RawFileDatas.Select(x => UnitConverter.Converting(x.Rpm, Measurement.MeasurementUnit.EngineSpeed, EuList))
                             .ToList().MovingAverage2(AdjustedSmooth)
                             .ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-                    return np;
                 case Measurement.DisplayUnit.Power:
-                    var p =
+                    return
                         ProcessFileDatas.Select(x => UnitConverter.Converting(x.Power, Measurement.MeasurementUnit.Power, EuList)).ToList().MovingAverage2(AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return p;
                 case Measurement.DisplayUnit.Torque:
-                    var t =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Torque, Measurement.MeasurementUnit.Torque, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return t;
                 case Measurement.DisplayUnit.Distance:
-                    var d =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Distance, Measurement.MeasurementUnit.Length, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                         .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                         .ToList();
-
-                    return d;
                 case Measurement.DisplayUnit.Speed:
-                    var s =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.LinearVelocity, Measurement.MeasurementUnit.Speed, EuList)).ToList()
                             .MovingAverage2(
                                 AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return s;
                 case Measurement.DisplayUnit.Acceleration:
-                    var ac =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.LinearAcceleration, Measurement.MeasurementUnit.Acceleration, EuList)).ToList().MovingAverage2
                             (AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return ac;
                 case Measurement.DisplayUnit.GearRatio:
-                    var g =
+                    return
                         ProcessFileDatas.Select(x =>
                                 UnitConverter.Converting(x.GearRatio, Measurement.MeasurementUnit.GearRatio, EuList)).ToList().MovingAverage2
                             (AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-                    return g;
                 case Measurement.DisplayUnit.AirFuelRatio1:
-                    var a1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Afr1, Measurement.MeasurementUnit.AirFuelRatio, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return a1;
                 case Measurement.DisplayUnit.AirFuelRatio2:
-                    var a2 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Afr2, Measurement.MeasurementUnit.AirFuelRatio, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return a2;
                 case Measurement.DisplayUnit.PumpPressure:
-                    var p1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.PumpPressure, Measurement.MeasurementUnit.Pressure, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return p1;
                 case Measurement.DisplayUnit.BatteryVoltage:
-                    var v1 =
+                    return
                         RawFileDatas.Select(x =>
                                 UnitConverter.Converting(x.Voltage, Measurement.MeasurementUnit.Voltage, EuList)).ToList().MovingAverage2(
                             AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return v1;
                 case Measurement.DisplayUnit.EngineSpeedRatio:
-                    var sr =
+                    return
                             ProcessFileDatas.Select(x =>
 
                                     x.EngineRatio).ToList().MovingAverage2(
                                 AdjustedSmooth).ToList()
                             .Select((x, index) => dataPlotIndexSelector[index] == 0 ? x : float.NaN)
                             .ToList();
-
-                    return sr;
                 default:
                     return new List<float>();
             }
