@@ -184,7 +184,7 @@ namespace Nevron.Chart.Wpf
 		{
 			get
 			{
-				return ((NChartElement)m_Document).Document;
+				return m_Document.Document;
 			}
 		}
 

@@ -519,7 +519,7 @@ namespace Nevron.Chart.Wpf
 			// the same item do not keep reopening it.
 			if(toolTip.Content != (object)tooltip)
 			{
-				toolTip.Content = (object)tooltip;
+				toolTip.Content = tooltip;
 				toolTip.IsOpen = true;
 			}
 		}

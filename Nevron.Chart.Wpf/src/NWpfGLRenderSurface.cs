@@ -34,7 +34,7 @@ namespace Nevron.Chart.Wpf
 			if (m_Device != null)
 			{
 				if (disposing)
-					((IDisposable)m_Device).Dispose();
+					m_Device.Dispose();
 			}
 			base.ResizeInternal(disposing);
 		}
@@ -162,7 +162,7 @@ namespace Nevron.Chart.Wpf
 		{
 			m_GLDevice.m_2DDevice = new N2DDeviceGDI(null, resolution);
 			m_GLDevice.m_2DDevice.m_RenderSurface = this;
-            m_GLDevice.m_2DDevice.LengthConverter = ((INLengthConverterProvider)m_Device).LengthConverter;
+            m_GLDevice.m_2DDevice.LengthConverter = m_Device.LengthConverter;
 			InitPixelFormatDescriptor(BITS_PER_PIXEL);
 			CreateGLContext();
 
@@ -187,7 +187,7 @@ namespace Nevron.Chart.Wpf
 
         public override void Activate()
 		{
-			if ((IntPtr)m_hRC != NGdi32.wglGetCurrentContext())
+			if (m_hRC != NGdi32.wglGetCurrentContext())
 			{
 				NGdi32.wglMakeCurrent(m_hMemDC, m_hRC);
 			}
@@ -195,7 +195,7 @@ namespace Nevron.Chart.Wpf
 
         public override void BeforePaint()
 		{
-            ((INLengthConverterProvider)m_Device).LengthConverter.Init(m_Resolution.DpiX, m_Resolution.DpiY);
+            m_Device.LengthConverter.Init(m_Resolution.DpiX, m_Resolution.DpiY);
 			base.BeforePaint();
 		}
 
@@ -235,7 +235,7 @@ namespace Nevron.Chart.Wpf
 			// If we have already created GLContext, then delete it
 			if (m_hRC != IntPtr.Zero)
 			{
-				if ((IntPtr)m_hRC == NGdi32.wglGetCurrentContext())
+				if (m_hRC == NGdi32.wglGetCurrentContext())
 					NGdi32.wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
 
 				NGdi32.wglDeleteContext(m_hRC);
