@@ -397,8 +397,7 @@ namespace Nevron.Chart.Wpf
 		{
 			if (m_View != null)
 			{
-				NSize size = this.PixelSize;
-				m_View.Resize(size);
+				m_View.Resize(this.PixelSize);
 			}
 		}
 

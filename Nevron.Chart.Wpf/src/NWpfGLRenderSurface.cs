@@ -338,8 +338,7 @@ namespace Nevron.Chart.Wpf
 
             m_Graphics = Graphics.FromHdc(m_hMemDC);
 
-            NGLDevice glDevice = m_GLDevice;
-            glDevice.m_2DDevice.Attach(m_Graphics);
+            m_GLDevice.m_2DDevice.Attach(m_Graphics);
             return true;
         }
     }
