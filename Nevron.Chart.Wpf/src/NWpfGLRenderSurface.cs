@@ -147,7 +147,7 @@ namespace Nevron.Chart.Wpf
 
     internal class NWpfGLBitmapRenderSurface : NWpfGLRenderSurface
     {
-		const int BITS_PER_PIXEL = 120;
+		const int PIXEL_FORMAT_FLAGS = 120;
 		const int BITMAP_ORIENTATION_BOTTOM_UP = -1;
 
         protected IntPtr m_hBitmapOutput;
@@ -163,7 +163,7 @@ namespace Nevron.Chart.Wpf
 			m_GLDevice.m_2DDevice = new N2DDeviceGDI(null, resolution);
 			m_GLDevice.m_2DDevice.m_RenderSurface = this;
             m_GLDevice.m_2DDevice.LengthConverter = m_Device.LengthConverter;
-			InitPixelFormatDescriptor(BITS_PER_PIXEL);
+			InitPixelFormatDescriptor(PIXEL_FORMAT_FLAGS);
 			CreateGLContext();
 
 			// Make current
