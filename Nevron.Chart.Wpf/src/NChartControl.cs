@@ -184,7 +184,7 @@ namespace Nevron.Chart.Wpf
 		{
 			get
 			{
-				return ((NChartElement)m_Document).Document;
+				return m_Document.Document;
 			}
 		}
 
@@ -397,8 +397,7 @@ namespace Nevron.Chart.Wpf
 		{
 			if (m_View != null)
 			{
-				NSize size = this.PixelSize;
-				m_View.Resize(size);
+				m_View.Resize(this.PixelSize);
 			}
 		}
 

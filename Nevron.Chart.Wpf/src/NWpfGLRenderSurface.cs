@@ -34,7 +34,7 @@ namespace Nevron.Chart.Wpf
 			if (m_Device != null)
 			{
 				if (disposing)
-					((IDisposable)m_Device).Dispose();
+					m_Device.Dispose();
 			}
 			base.ResizeInternal(disposing);
 		}
@@ -147,7 +147,7 @@ namespace Nevron.Chart.Wpf
 
     internal class NWpfGLBitmapRenderSurface : NWpfGLRenderSurface
     {
-		const int BITS_PER_PIXEL = 120;
+		const int PIXEL_FORMAT_FLAGS = 120;
 		const int BITMAP_ORIENTATION_BOTTOM_UP = -1;
 
         protected IntPtr m_hBitmapOutput;
@@ -162,8 +162,8 @@ namespace Nevron.Chart.Wpf
 		{
 			m_GLDevice.m_2DDevice = new N2DDeviceGDI(null, resolution);
 			m_GLDevice.m_2DDevice.m_RenderSurface = this;
-            m_GLDevice.m_2DDevice.LengthConverter = ((INLengthConverterProvider)m_Device).LengthConverter;
-			InitPixelFormatDescriptor(BITS_PER_PIXEL);
+            m_GLDevice.m_2DDevice.LengthConverter = m_Device.LengthConverter;
+			InitPixelFormatDescriptor(PIXEL_FORMAT_FLAGS);
 			CreateGLContext();
 
 			// Make current
@@ -187,7 +187,7 @@ namespace Nevron.Chart.Wpf
 
         public override void Activate()
 		{
-			if ((IntPtr)m_hRC != NGdi32.wglGetCurrentContext())
+			if (m_hRC != NGdi32.wglGetCurrentContext())
 			{
 				NGdi32.wglMakeCurrent(m_hMemDC, m_hRC);
 			}
@@ -195,7 +195,7 @@ namespace Nevron.Chart.Wpf
 
         public override void BeforePaint()
 		{
-            ((INLengthConverterProvider)m_Device).LengthConverter.Init(m_Resolution.DpiX, m_Resolution.DpiY);
+            m_Device.LengthConverter.Init(m_Resolution.DpiX, m_Resolution.DpiY);
 			base.BeforePaint();
 		}
 
@@ -235,7 +235,7 @@ namespace Nevron.Chart.Wpf
 			// If we have already created GLContext, then delete it
 			if (m_hRC != IntPtr.Zero)
 			{
-				if ((IntPtr)m_hRC == NGdi32.wglGetCurrentContext())
+				if (m_hRC == NGdi32.wglGetCurrentContext())
 					NGdi32.wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
 
 				NGdi32.wglDeleteContext(m_hRC);
@@ -338,8 +338,7 @@ namespace Nevron.Chart.Wpf
 
             m_Graphics = Graphics.FromHdc(m_hMemDC);
 
-            NGLDevice glDevice = m_GLDevice;
-            glDevice.m_2DDevice.Attach(m_Graphics);
+            m_GLDevice.m_2DDevice.Attach(m_Graphics);
             return true;
         }
     }
