@@ -8,9 +8,9 @@ namespace SelreZa
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// The box's own timings are not in the source: "4002" is asked again every second, the
-        /// parameter record and the 8001 replies are each waited for five seconds, and a box whose
-        /// status records stop for five seconds counts as lost.
+        /// The connection's timings: "4002" is asked again every second, the parameter record and
+        /// the 8001 replies are each waited for five seconds, and a box whose status records stop
+        /// for five seconds counts as lost.
         /// </summary>
         private const int ParameterRequestMs = 1000;
         private const int ConnectTimeoutMs = 5000;
